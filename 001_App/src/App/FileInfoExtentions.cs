@@ -1,0 +1,26 @@
+using System.Diagnostics;
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace App
+{
+    public static class FileInfoExtentions
+    {
+        /// <summary>
+        /// Hands the file to the shell's Print verb; this needs an application registered for that
+        /// verb. The Process object is never disposed.
+        /// </summary>
+        public static void print(this FileInfo value)
+        {
+            Process process = new Process()
+            {
+                StartInfo = {
+                    FileName = value.FullName,
+                    Verb = "Print"
+                }
+            };
+            process.Start();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections;
+
+namespace App
+{
+    public interface ITable : ICollection
+    {
+        IDictionaryEnumerator getDictionaryEnumerator();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Newtonsoft.Json
+{
+  public enum DateTimeZoneHandling
+  {
+    Local,
+    Utc,
+    Unspecified,
+    RoundtripKind
+  }
+}

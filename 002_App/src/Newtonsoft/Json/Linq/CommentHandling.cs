@@ -1,0 +1,8 @@
+namespace Newtonsoft.Json.Linq
+{
+  public enum CommentHandling
+  {
+    Ignore,
+    Load
+  }
+}

@@ -1,0 +1,8 @@
+namespace Newtonsoft.Json.Linq
+{
+  public enum LineInfoHandling
+  {
+    Ignore,
+    Load
+  }
+}

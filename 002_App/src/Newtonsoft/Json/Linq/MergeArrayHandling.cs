@@ -1,0 +1,10 @@
+namespace Newtonsoft.Json.Linq
+{
+  public enum MergeArrayHandling
+  {
+    Concat,
+    Union,
+    Replace,
+    Merge
+  }
+}

@@ -1,0 +1,10 @@
+namespace Newtonsoft.Json
+{
+  public enum Required
+  {
+    Default,
+    AllowNull,
+    Always,
+    DisallowNull
+  }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Newtonsoft.Json
+{
+  [Flags]
+  public enum TypeNameHandling
+  {
+    None = 0,
+    Objects = 1,
+    Arrays = 2,
+    All = 3,
+    Auto = 4
+  }
+}

@@ -1,0 +1,12 @@
+#pragma warning disable 1591
+
+namespace Newtonsoft.Json.Utilities
+{
+  internal enum ParserTimeZone
+  {
+    Unspecified,
+    Utc,
+    LocalWestOfUtc,
+    LocalEastOfUtc
+  }
+}
