@@ -3241,7 +3241,7 @@ namespace App
             // -1, and toInt64(1, -1) rebuilds it.
             high = (int) ((value >> 32) & 0xFFFFFFFF);		           //高32位
         }
-        public static object changeType(object value, Type TargetType)
+        public static object changeType(this object value, Type TargetType)
         {
             // A null value or a null TargetType returns value as is, so a null never turns into a
             // default of the target type.
@@ -3313,7 +3313,7 @@ namespace App
             // to check the type of the result.
             return value;
         }
-        public static bool equalValue(object v1, object v2)
+        public static bool equalValue(this object v1, object v2)
         {
             // Either side null gives false, so even two nulls compare unequal.
             if (v1 == null || v2 == null)

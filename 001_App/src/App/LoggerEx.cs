@@ -58,19 +58,19 @@ namespace App {
 		};
 
 		//静态接口--
-		public static void Info(object message, object context = null, int depth = 3)
+		public static void Info(object message, object context = null, int ignoreCallStackTraceDepth = 3)
 		{
 			// The default depth of 3 resolves to the caller of Info, counting frames from inside
 			// GetTrance, ToString and this method.
-			Instance.info(ToString(message, depth), context);
+			Instance.info(ToString(message, ignoreCallStackTraceDepth), context);
 		}
-		public static void Warning(object message, object context = null, int depth = 3)
+		public static void Warning(object message, object context = null, int ignoreCallStackTraceDepth = 3)
 		{
-			Instance.warning(ToString(message, depth), context);
+			Instance.warning(ToString(message, ignoreCallStackTraceDepth), context);
 		}
-		public static void Error(object message, object context = null, int depth = 3)
+		public static void Error(object message, object context = null, int ignoreCallStackTraceDepth = 3)
 		{
-			Instance.error(ToString(message, depth), context);
+			Instance.error(ToString(message, ignoreCallStackTraceDepth), context);
 		}
 		public static void Trace(object message = null, object context = null, int depth = 3)
 		{

@@ -1,3 +1,4 @@
+using FastMember;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -19,7 +19,7 @@ namespace Launcher
         #endregion
 
         #region constructor & destructor
-        public HorizontalProgressBar(TextBlock value, TextBlock percent, Image image, Action finishAction)
+        public HorizontalProgressBar(TextBlock value, TextBlock percent, Image image, Action finishAction = null)
         {
             this.value = value;
             this.percent = percent;

@@ -9,6 +9,10 @@ namespace App.IOC
 		object getInstance(Type serviceType);
 	}
 
+	public interface IServicesRegistrar
+	{
+	}
+
 	public interface ITypeRegistrar
 	{
 		ITypeRegistrar injects(IEnumerable<Type> dependencies);

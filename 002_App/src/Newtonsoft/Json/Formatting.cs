@@ -1,8 +1,0 @@
-namespace Newtonsoft.Json
-{
-  public enum Formatting
-  {
-    None,
-    Indented
-  }
-}

@@ -1,8 +1,0 @@
-namespace Newtonsoft.Json.Linq
-{
-  public enum CommentHandling
-  {
-    Ignore,
-    Load
-  }
-}

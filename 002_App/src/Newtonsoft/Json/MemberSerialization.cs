@@ -1,9 +1,0 @@
-namespace Newtonsoft.Json
-{
-  public enum MemberSerialization
-  {
-    OptOut,
-    OptIn,
-    Fields
-  }
-}

@@ -1,9 +1,0 @@
-namespace Newtonsoft.Json
-{
-  public enum ObjectCreationHandling
-  {
-    Auto,
-    Reuse,
-    Replace
-  }
-}

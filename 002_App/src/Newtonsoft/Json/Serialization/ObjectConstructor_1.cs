@@ -1,4 +1,0 @@
-namespace Newtonsoft.Json.Serialization
-{
-  public delegate object ObjectConstructor<T>(params object[] args);
-}

@@ -1,9 +1,0 @@
-namespace Newtonsoft.Json
-{
-  public enum StringEscapeHandling
-  {
-    Default,
-    EscapeNonAscii,
-    EscapeHtml
-  }
-}
