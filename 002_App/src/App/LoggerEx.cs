@@ -49,7 +49,7 @@ namespace App
 		/// so wrappers that add a call level must raise it.
 		/// </summary>
 		public static void Info( object message, object context = null, int depth = 3 ) => Instance.info( ToString( message, depth ), context );
-		public static void Warning( object message, object context = null, int depth = 3 ) => Instance.warning( ToString( message, depth ), context );
+		public static void Warning( object message, object context = null, int stackCount = 3 ) => Instance.warning( ToString( message, stackCount ), context );
 		public static void Error( object message, object context = null, int depth = 3 ) => Instance.error( ToString( message, depth ), context );
 		/// <summary>
 		/// Trace adds one to depth because GetTrance is reached one frame deeper than the Info,

@@ -50,7 +50,7 @@ namespace App
                     LoggerEx.Indent--;
                     var sb = new StringBuilder();
                     sb.Append($"}} => {stopwatch.ElapsedMilliseconds} ms, {stopwatch.ElapsedTicks} ticks");
-                    logger.info(sb.ToString());
+                    logger.info(sb.ToString(), null);
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace App
                 .AppendFormat("{0:yyyy-MM-dd HH:mm:ss.ffffff}", DateTime.Now);
             if (!string.IsNullOrEmpty(comment))
                 sb.Append(" : ").Append(comment);
-            this.logger.info(sb.ToString());
+            this.logger.info(sb.ToString(), null);
             LoggerEx.Indent++;
             stopwatch = new Stopwatch();
             stopwatch.Start();

@@ -6,13 +6,6 @@ using System.Reflection;
 namespace App.IOC
 {
     /// <summary>
-    /// 타입 모음
-    /// </summary>
-    public interface ITypeCollection : IEnumerable<Type>
-    {
-    }
-
-    /// <summary>
     /// 타입 모음을 확장한 인터페이스
     /// </summary>
     internal class TypeCollection : ITypeCollection
@@ -39,13 +32,6 @@ namespace App.IOC
         {
             return this.actual.GetEnumerator();
         }
-    }
-
-    /// <summary>
-    /// 서비스 컬렉션 인터페이스
-    /// </summary>
-    public interface IServiceCollection : ITypeCollection
-    {
     }
 
     /// <summary>

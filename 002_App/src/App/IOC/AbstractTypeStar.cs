@@ -3,6 +3,20 @@ using System.Collections.Generic;
 
 namespace App.IOC
 {
+	/// <summary>
+	/// 타입 모음
+	/// </summary>
+	public interface ITypeCollection : IEnumerable<Type>
+	{
+	}
+
+	/// <summary>
+	/// 서비스 컬렉션 인터페이스
+	/// </summary>
+	public interface IServiceCollection : ITypeCollection
+	{
+	}
+
 	public interface IServicesContainer
 	{
 		TService getInstance<TService>();
