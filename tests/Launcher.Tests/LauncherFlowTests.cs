@@ -8,9 +8,6 @@ using App;
 using App.NewCAD.Launcher;
 using Xunit;
 
-// The flow tests change the current folder, as the launcher works in its own.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Launcher.Tests
 {
     /// <summary>
@@ -67,7 +64,7 @@ namespace Launcher.Tests
 
             Serve("service/state", "false");
             result = await LauncherHelper.InactiveServiceAsync(address);
-            Assert.True(result.value.Equals("false", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal("false", result.value, ignoreCase: true);
 
             server.Dispose();
             result = await LauncherHelper.InactiveServiceAsync(address);

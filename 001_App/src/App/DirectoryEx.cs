@@ -48,9 +48,8 @@ namespace App
 
         public static void SetCurrentDirectory(string subDir = "")
         {
-            // The empty default combines to the exe path itself, so the current directory becomes
-            // the exe's folder.
-            Directory.SetCurrentDirectory(Path.GetDirectoryName(Path.Combine(Process.GetCurrentProcess().MainModule.FileName, subDir)));
+            // subDir is taken from the exe's folder; the empty default gives the exe's folder itself.
+            Directory.SetCurrentDirectory(Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), subDir));
         }
 
         public static string FindFile(string rootDir, string fileName)

@@ -181,9 +181,9 @@ namespace App
 
         public static string GetDirectoryName(string path)
         {
-            // Cuts off the file name and one separator; a bare file name with no directory gives a
-            // negative length and throws.
-            return path.Substring(0, path.Length - Path.GetFileName(path).Length - 1);
+            // Cuts off the file name and one separator; a bare file name lies in the current folder.
+            string name = Path.GetFileName(path);
+            return name.Length == path.Length ? "." : path.Substring(0, path.Length - name.Length - 1);
         }
     }
 }

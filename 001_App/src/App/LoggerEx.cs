@@ -38,8 +38,8 @@ namespace App {
 			}
 		}
 		/// <summary>
-		/// By default all four channels go to WriteToSystemEvent, which writes nothing. Assign the
-		/// Console or File variants to these fields to get output.
+		/// By default all four channels go to WriteToSystemEvent, the debug output. Assign the
+		/// Console or File variants to these fields to send output there.
 		/// </summary>
 		public Action<object, object> info = (message, context) => {
 			InfoToSystemEvent(message, context);
@@ -75,8 +75,8 @@ namespace App {
 		public static void Trace(object message = null, object context = null, int depth = 3)
 		{
 			// Trace calls GetTrance directly, so there is one fewer frame than in the ToString
-			// path, and depth is incremented by one to point at the same caller.
-			Instance.trace(DebugEx.GetTrance(depth + 1, message), context);
+			// path, and depth is decremented by one to point at the same caller.
+			Instance.trace(DebugEx.GetTrance(depth - 1, message), context);
 		}
 
 		public static void InfoToSystemEvent(object message, object context = null)
@@ -138,12 +138,12 @@ namespace App {
 		//--------------
 		private static void WriteToSystemEvent(LogType logType, object message)
 		{
-			// The lock only guards the Enable check, so this sink drops every message.
 			lock(Lock) {
 				if(!Enable)
 				{
 					return;
 				}
+				Debug.WriteLine($"{logType} > {IndentedMessage(message)}");
 			}
 		}
 

@@ -43,9 +43,10 @@ namespace App
                 key = key.Substring(0, 32);
             }
             this.key = key;
-            // AES needs a 32-byte key here, but the length was made 32 in characters; a key with
-            // non-ASCII characters gives more than 32 UTF-8 bytes.
+            // AES needs a 32-byte key; a key with non-ASCII characters gives more than 32 UTF-8
+            // bytes, so the bytes are cut to 32.
             keyBytes = Encoding.UTF8.GetBytes(this.key);
+            Array.Resize(ref keyBytes, 32);
         }
 
         public String encrypt(String plainText)

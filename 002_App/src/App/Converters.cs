@@ -102,8 +102,9 @@ namespace App
       }
       this.key = key;
       // The key is 32 characters, but UTF-8 turns any non-ASCII character into several bytes, so
-      // the byte length can exceed 32 and be rejected as a Rijndael key size.
+      // the bytes are cut to the 32 of a Rijndael key.
       this.keyBytes = System.Text.Encoding.UTF8.GetBytes(this.key);
+      Array.Resize(ref this.keyBytes, 32);
     }
 
     public string encrypt(string plainText)

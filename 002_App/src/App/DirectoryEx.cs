@@ -40,7 +40,7 @@ namespace App {
 		public static void SetCurrentDirectory(String subDir = "") {
 			ProcessModule pm = Process.GetCurrentProcess().MainModule;
 			// With an empty subDir, this resolves to the folder holding the running executable.
-			String dir = Path.GetDirectoryName(Path.Combine(pm.FileName, subDir));
+			String dir = Path.Combine(Path.GetDirectoryName(pm.FileName), subDir);
 			Directory.SetCurrentDirectory(dir);
 		}
 		public static String FindFile(String rootDir, String fileName) {

@@ -154,10 +154,9 @@ namespace App {
 		}
 
 		/// <summary>
-		/// Cuts the file name and one separator, so "C:\a\b.txt" gives "C:\a". The path must
-		/// contain a separator before the name. Otherwise the length goes negative and Substring
-		/// throws.
+		/// Cuts the file name and one separator, so "C:\a\b.txt" gives "C:\a". A bare file name
+		/// lies in the current folder, ".".
 		/// </summary>
-		public static String GetDirectoryName(String path) => path.Substring(0, path.Length - Path.GetFileName(path).Length - 1);
+		public static String GetDirectoryName(String path) => Path.GetFileName(path).Length == path.Length ? "." : path.Substring(0, path.Length - Path.GetFileName(path).Length - 1);
 	}
 }
