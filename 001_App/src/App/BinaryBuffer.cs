@@ -128,16 +128,16 @@ namespace App
         /// </summary>
         public string readString(bool peek = true)
         {
-            // The length prefix is read first and consumed even when peek is false, so a
-            // non-advancing call still moves past the four length bytes.
-            var length = readInt();
+            // The length prefix is read first, and like the text it is consumed only when peek is
+            // true.
+            var length = readInt(peek);
             if (buffUpdated)
             {
                 // Reads go through a cached array copy of the list, and it is rebuilt only after a
                 // write, so a run of reads with no writes between them copies the list once.
                 readBuff = buff.ToArray(); buffUpdated = false;
             }
-            string result = Encoding.UTF8.GetString(readBuff, readpos, length);
+            string result = Encoding.UTF8.GetString(readBuff, peek ? readpos : readpos + 4, length);
             // An empty string leaves readpos on the byte after its length prefix, because the
             // advance also requires a non-empty result.
             if (peek && (buff.Count > readpos) && (result.Length > 0))
@@ -242,10 +242,7 @@ namespace App
         /// </summary>
         public long readLong(bool peek = true)
         {
-            // This uses a strict less-than where the other reads use less-than-or-equal, so
-            // readpos equal to count is not rejected here and the failure comes from BitConverter
-            // instead.
-            if (buff.Count < readpos)
+            if (buff.Count <= readpos)
             {
                 throw new Exception($"{new { buff.Count, readpos }}");
             }

@@ -220,9 +220,9 @@ namespace App
 
 		public void write(DateTime data)
 		{
-			// The DateTime is stored as text in the current culture's format, so reading it back
-			// depends on parsing that same format.
-			write(data.ToString());
+			// The DateTime is stored as its binary form (ticks and kind), so it reads back equal
+			// under any culture.
+			write(data.ToBinary());
 		}
 
 		public void write(Nullable<DateTime> data)
@@ -469,7 +469,7 @@ namespace App
 
 		public DateTime readDateTime()
 		{
-			return readString().toDateTime();
+			return DateTime.FromBinary(readLong());
 		}
 
 		public Nullable<DateTime> readDateTimeN()

@@ -361,20 +361,12 @@ namespace App {
 
 		public static EncryptFloat operator ++(EncryptFloat a)
 		{
-			// r refers to the same object as a, so the original is changed as well as a new
-			// instance being returned.
-			var r = a;
-			var result = r.value + 1;
-			r.value = result;
-			return result;
+			return a.value + 1;
 		}
 
 		public static EncryptFloat operator --(EncryptFloat a)
 		{
-			var r = a;
-			var result = r.value - 1;
-			r.value = result;
-			return result;
+			return a.value - 1;
 		}
 		#endregion
 	}

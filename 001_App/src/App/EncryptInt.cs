@@ -165,7 +165,7 @@ namespace App
         }
         public static implicit operator long(EncryptInt value)
         {
-            return ConvertEx.toInt64(value.value, 0);
+            return ConvertEx.toInt64(value.value, 0L);
         }
         public static implicit operator ulong(EncryptInt value)
         {
@@ -399,17 +399,17 @@ namespace App
         }
 
         /// <summary>
-        /// Both ++ and -- hand back a new instance built from the changed int; the setter they use
-        /// is protected, so only this class and subclasses can change value in place.
+        /// Both ++ and -- hand back a new instance built from the changed int; the operand keeps
+        /// its value.
         /// </summary>
         public static EncryptInt operator ++(EncryptInt a)
         {
-            return ++a.value;
+            return a.value + 1;
         }
 
         public static EncryptInt operator --(EncryptInt a)
         {
-            return --a.value;
+            return a.value - 1;
         }
 
     }

@@ -417,12 +417,12 @@ namespace App
         /// </summary>
         public static EncryptLong operator ++(EncryptLong a)
         {
-            return ++a.value;
+            return a.value + 1;
         }
 
         public static EncryptLong operator --(EncryptLong a)
         {
-            return --a.value;
+            return a.value - 1;
         }
 
     }

@@ -423,9 +423,16 @@ namespace App
             var members = TypeAccessor.Create(type, allowNonPublic).GetMembers();
             foreach (var member in members)
             {
-                if (member.CanWrite) target.setValue(member.Name, self.getValue(member.Name, type, allowNonPublic), targetType, allowNonPublic);
+                if (canWrite(type, member)) target.setValue(member.Name, self.getValue(member.Name, type, allowNonPublic), targetType, allowNonPublic);
             }
             return target;
+        }
+        /// <summary>
+        /// FastMember's CanWrite throws for fields; fields are writable members here.
+        /// </summary>
+        private static bool canWrite(Type type, Member member)
+        {
+            return type.GetField(member.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null || member.CanWrite;
         }
         /// <summary>
         /// The value of this object maps to the value of the target object.
@@ -449,7 +456,7 @@ namespace App
             var propertys = accessor.GetMembers();
             foreach (var property in propertys)
             {
-                if (!property.CanWrite) continue;
+                if (!canWrite(self.GetType(), property)) continue;
                 try { target[property.Name] = accessor[self, property.Name].ToString(); } catch { }
             }
         }
@@ -466,7 +473,7 @@ namespace App
             var propertys = accessor.GetMembers();
             foreach (var property in propertys)
             {
-                if (!property.CanWrite) continue;
+                if (!canWrite(self.GetType(), property)) continue;
                 try { target[property.Name] = accessor[self, property.Name].ToString(); } catch { }
             }
         }
@@ -547,17 +554,18 @@ namespace App
         private static object _clone(this object self, Type targetType, int depth, bool allowNonPublic, params Type[] ignoreAttributes)
         {
             if (self == null) return null;
+            if (TypeExtensions.isBuiltInType(self.GetType())) return self;
             if (--depth < 0)
             {
                 return Activator.CreateInstance(targetType);
             }
 
             object result;
-            if (self is object[] array)
+            if (self is Array array)
             {
-                var newArray = Activator.CreateInstance(targetType, new object[] { array.Length }) as object[];
+                var newArray = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
                 for (int i = 0; i < array.Length; i++)
-                    newArray[i] = array[i]?._clone(array[i].GetType(), depth, allowNonPublic, ignoreAttributes);
+                    newArray.SetValue(array.GetValue(i)?._clone(array.GetValue(i).GetType(), depth, allowNonPublic, ignoreAttributes), i);
                 return newArray;
             }
             else

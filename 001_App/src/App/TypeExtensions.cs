@@ -468,21 +468,57 @@ namespace App
     }
 
     /// <summary>
-    /// The float shares offset 0 with the inherited intValue, so the raw IEEE bits of a float can
-    /// be read as an int.
+    /// The float shares offset 0 with its own intValue, so the raw IEEE bits of a float can be
+    /// read as an int. (A base class's fields do not overlap a derived class's on .NET Framework.)
     /// </summary>
     [StructLayout(LayoutKind.Explicit)]
-    public class UnionFloat : UnionInt
+    public class UnionFloat
     {
         [FieldOffset(0)]
         internal float floatValue;
+
+        [FieldOffset(0)]
+        internal int intValue;
+
+        [FieldOffset(0)]
+        internal uint uintValue;
+
+        [FieldOffset(0)]
+        internal short short1Value;
+
+        [FieldOffset(2)]
+        internal short short2Value;
+
+        [FieldOffset(0)]
+        internal ushort ushort1Value;
+
+        [FieldOffset(2)]
+        internal ushort ushort2Value;
     }
 
     [StructLayout(LayoutKind.Explicit)]
-    public class UnionDouble : UnionLong
+    public class UnionDouble
     {
         [FieldOffset(0)]
         internal double doubleValue;
+
+        [FieldOffset(0)]
+        internal long longValue;
+
+        [FieldOffset(0)]
+        internal ulong ulongValue;
+
+        [FieldOffset(0)]
+        internal int int1Value;
+
+        [FieldOffset(4)]
+        internal int int2Value;
+
+        [FieldOffset(0)]
+        internal uint uint1Value;
+
+        [FieldOffset(4)]
+        internal uint uint2Value;
 
         /// <summary>
         /// float1Value and float2Value view the two halves of the double's bits and are not the

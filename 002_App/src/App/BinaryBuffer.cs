@@ -108,14 +108,14 @@ namespace App
         /// </summary>
         public string readString(bool peek = true)
         {
-            // Always consumes the 4-byte length prefix, even when peek is false.
-            var len = readInt(true);
+            // The 4-byte length prefix is consumed only when peek is true, as the text is.
+            var len = readInt(peek);
             if (buffUpdated)
             {
                 readBuff = buff.ToArray();
                 buffUpdated = false;
             }
-            var ret = Encoding.UTF8.GetString(readBuff, readpos, len);
+            var ret = Encoding.UTF8.GetString(readBuff, peek ? readpos : readpos + 4, len);
             // An empty string leaves readpos after the prefix, which is correct because its length
             // is zero.
             if (peek & (buff.Count > readpos) && ret.Length > 0)

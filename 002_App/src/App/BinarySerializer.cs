@@ -114,10 +114,10 @@ namespace App
 			else write( false );
 		}
 		/// <summary>
-		/// Dates are stored as text in the current culture, so reading them back depends on
-		/// toDateTime parsing the same format on the reading machine.
+		/// Dates are stored in their binary form (ticks and kind), so they read back equal under
+		/// any culture.
 		/// </summary>
-		public void write( DateTime data ) => write( data.ToString() );
+		public void write( DateTime data ) => write( data.ToBinary() );
 		public void write( DateTime? data )
 		{
 			if( data.HasValue ) { write( true ); write( data.Value ); }
@@ -271,7 +271,7 @@ namespace App
 		/// </summary>
 		public decimal readDecimal() => new decimal( new int[] { readInt(), readInt(), readInt(), readInt() } );
 		public decimal? readDecimalN() => readBool() ? (decimal?)readDecimal() : null;
-		public DateTime readDateTime() => readString().toDateTime();
+		public DateTime readDateTime() => DateTime.FromBinary( readLong() );
 		public DateTime? readDateTimeN() => readBool() ? (DateTime?)readDateTime() : null;
 
 		public string readString()
