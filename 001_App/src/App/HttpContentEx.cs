@@ -86,9 +86,9 @@ namespace App
 
         protected override bool TryComputeLength(out long length)
         {
-            // Always reports success; a missing length becomes 0.
+            // A missing length is reported as not known (and read as 0).
             length = content.Headers.ContentLength.GetValueOrDefault();
-            return true;
+            return content.Headers.ContentLength.HasValue;
         }
 
         protected override void Dispose(bool disposing)

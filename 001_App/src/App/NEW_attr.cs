@@ -20,15 +20,22 @@ namespace App
         public static string getName(Object field)
         {
             if (field == null) return "";
-            // Reads attributes on the runtime type of the value, not on a field, so an object's
-            // class supplies its display name. AllowMultiple permits several, but only the first
-            // one returned is used, and reflection does not promise an order.
-            FieldNameAttribute[] atts = (FieldNameAttribute[])field.GetType().GetCustomAttributes(typeof(FieldNameAttribute), true);
+            // An enum value's attributes stand on the enum field it names; for other values the
+            // runtime type is read. AllowMultiple permits several, but only the first one returned
+            // is used, and reflection does not promise an order.
+            FieldNameAttribute[] atts = (FieldNameAttribute[])memberOf(field).GetCustomAttributes(typeof(FieldNameAttribute), true);
             for (int i = 0; i < atts.Length; i++)
                 return atts[i].name.ToString();
             // Falls back to the type name when no FieldNameAttribute is present; a null value
             // gives an empty string.
             return field.GetType().Name;
+        }
+        /// <summary>
+        /// The member whose attributes describe a value: for an enum value, the enum field it names.
+        /// </summary>
+        internal static MemberInfo memberOf(object value)
+        {
+            return (value is Enum ? value.GetType().GetField(value.ToString()) : null) ?? (MemberInfo)value.GetType();
         }
         public static string getName(System.Reflection.FieldInfo FInfo)
         {
@@ -65,8 +72,9 @@ namespace App
 
         public static LocalizationAttribute getAttribute(object owner)
         {
-            // Looks only at the owner's type, and returns the first match or null.
-            var atts = (LocalizationAttribute[])owner.GetType().GetCustomAttributes(typeof(LocalizationAttribute), true);
+            // Looks at the enum field an enum value names, else the owner's type, and returns the
+            // first match or null.
+            var atts = (LocalizationAttribute[])FieldNameAttribute.memberOf(owner).GetCustomAttributes(typeof(LocalizationAttribute), true);
             for (int i = 0; i < atts.Length; i++)
                 return atts[i];
             return null;
@@ -85,11 +93,12 @@ namespace App
         }
 
         /// <summary>
-        /// First match from the owner's type, or null when none is found.
+        /// First match from the enum field an enum value names, else the owner's type, or null
+        /// when none is found.
         /// </summary>
         public static TableLinkAttribute GetAttribute(object owenr)
         {
-            var atts = (TableLinkAttribute[])owenr.GetType().GetCustomAttributes(typeof(TableLinkAttribute), true);
+            var atts = (TableLinkAttribute[])FieldNameAttribute.memberOf(owenr).GetCustomAttributes(typeof(TableLinkAttribute), true);
             for (int i = 0; i < atts.Length; i++)
                 return atts[i];
             return null;

@@ -103,7 +103,7 @@ namespace App
             PropertyInfo result = self.GetProperty(name, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             // The walk stops before object and searches each base by itself, because private
             // members of a base type are not returned when searching a derived type.
-            if (result == null && self.BaseType != typeof(object)) { return self.BaseType.getProperty(name); }
+            if (result == null && self.BaseType != typeof(object) && self.BaseType != null) { return self.BaseType.getProperty(name); }
             return result;
         }
         /// <summary>
@@ -114,7 +114,7 @@ namespace App
         public static FieldInfo getFieldInfo(this Type self, string name)
         {
             FieldInfo result = self.GetField(name, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (result == null && self.BaseType != typeof(object)) { return self.BaseType.getFieldInfo(name); }
+            if (result == null && self.BaseType != typeof(object) && self.BaseType != null) { return self.BaseType.getFieldInfo(name); }
             return result;
         }
 

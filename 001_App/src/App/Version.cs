@@ -74,10 +74,9 @@ namespace App {
         }
 
         public void setVersion(int major, int minor, int patch, int build){
-            // Uses a different layout from the string form: shifts 24 and 16, and patch and build
-            // are OR'd together in the low bits. The major, minor and patch getters therefore do
-            // not read these values back.
-            this.value = (major << 24) | (minor << 16) | patch | (build);
+            // The same layout as the string form; build is cast to uint so a negative int does not
+            // spill over the upper fields.
+            this.value = (long)major << 56 | (long)minor << 48 | (long)patch << 32 | (uint)build;
         }
 
         public int[] getVersion() {
@@ -89,9 +88,9 @@ namespace App {
         }
 
         public override bool Equals(object a) {
-            // a is boxed and compared with the long, so this is true only when a is a boxed long
-            // with the same value, never for another Version.
-            return this.value.Equals( a );
+            // Another Version compares by value; anything else is compared with the long, so a
+            // boxed long with the same value is equal too.
+            return a is Version other ? this.value == other.value : this.value.Equals( a );
         }
         public override int GetHashCode() {
             return -1584136870 + this.value.GetHashCode();
@@ -199,14 +198,12 @@ namespace App {
         }
 
         public static Version operator ++(Version a){
-            // Returns the value before the increment, converted into a new Version. The ++
-            // operator assigns that to the variable, so the variable keeps its old value, and the
-            // original object's value is the one that changed.
-            return a.value++;
+            // A new Version one build on; the original object keeps its value.
+            return a.value + 1;
         }
 
         public static Version operator --(Version a){
-            return a.value--;
+            return a.value - 1;
         }
     }
 }

@@ -261,14 +261,21 @@ namespace App
     public static string getName(object field)
     {
       if (field == null) return "";
-      // Reads attributes from the value's type, not from a field, so this only finds FieldName
-      // attributes placed on the type itself.
-      foreach (FieldNameAttribute attribute in field.GetType().GetCustomAttributes(typeof(FieldNameAttribute), true))
+      // An enum value's attributes stand on the enum field it names; other values are read from
+      // their type.
+      foreach (FieldNameAttribute attribute in memberOf(field).GetCustomAttributes(typeof(FieldNameAttribute), true))
       {
         // Only the first attribute is used even though several are allowed.
         return attribute.name.ToString();
       }
       return field.GetType().Name;
+    }
+    /// <summary>
+    /// The member whose attributes describe a value: for an enum value, the enum field it names.
+    /// </summary>
+    internal static MemberInfo memberOf(object value)
+    {
+      return (value is Enum ? value.GetType().GetField(value.ToString()) : null) ?? (MemberInfo)value.GetType();
     }
     public static string getName(FieldInfo FInfo)
     {
@@ -304,9 +311,8 @@ namespace App
     }
     public static LocalizationAttribute getAttribute(object owner)
     {
-      // Looks at the owner's type, so attributes placed on a field or property are not seen here;
-      // owner must not be null.
-      foreach (LocalizationAttribute attribute in owner.GetType().GetCustomAttributes(typeof(LocalizationAttribute), true))
+      // Looks at the enum field an enum value names, else the owner's type; owner must not be null.
+      foreach (LocalizationAttribute attribute in FieldNameAttribute.memberOf(owner).GetCustomAttributes(typeof(LocalizationAttribute), true))
       {
         return attribute;
       }
@@ -325,8 +331,8 @@ namespace App
     }
     public static TableLinkAttribute GetAttribute(object owenr)
     {
-      // Same as above: only type-level attributes are found, and the first one wins.
-      foreach (TableLinkAttribute attribute in owenr.GetType().GetCustomAttributes(typeof(TableLinkAttribute), true))
+      // Same as above, and the first one wins.
+      foreach (TableLinkAttribute attribute in FieldNameAttribute.memberOf(owenr).GetCustomAttributes(typeof(TableLinkAttribute), true))
       {
         return attribute;
       }

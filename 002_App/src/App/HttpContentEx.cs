@@ -72,9 +72,9 @@ namespace App
 
 		protected override bool TryComputeLength(out long length)
 		{
-
+			// A missing length is reported as not known.
 			length = content.Headers.ContentLength.GetValueOrDefault();
-			return true;
+			return content.Headers.ContentLength.HasValue;
 		}
 
 		/// <summary>

@@ -71,9 +71,8 @@ namespace App
         public static PropertyInfo getProperty(this Type self, string name)
         {
             var property = self.GetProperty(name, NPBindingFlags);
-            // BaseType is null for object itself and for interfaces, so calling this on either
-            // recurses with a null Type.
-            if (property == null && self.BaseType != typeof(object))
+            // BaseType is null for object itself and for interfaces: the walk ends there.
+            if (property == null && self.BaseType != typeof(object) && self.BaseType != null)
             {
                 return getProperty(self.BaseType, name);
             }
@@ -88,7 +87,7 @@ namespace App
         public static FieldInfo getFieldInfo(this Type self, string name)
         {
             var fieldInfo = self.GetField(name, NPBindingFlags);
-            if (fieldInfo == null && self.BaseType != typeof(object))
+            if (fieldInfo == null && self.BaseType != typeof(object) && self.BaseType != null)
             {
                 return getFieldInfo(self.BaseType, name);
             }

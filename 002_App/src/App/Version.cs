@@ -62,14 +62,11 @@ namespace App {
             value = ((major << 56) | (minor << 48) | (patch << 32) | build);
         }
 
-        /// <summary>
-        /// Only 8 bits are read back for patch even though 16 are reserved.
-        /// </summary>
         public int major => (int)((value >> 56) & 0xFF);
 
         public int minor => (int)((value >> 48) & 0xFF);
 
-        public int patch => (int)((value >> 32) & 0xFF);
+        public int patch => (int)((value >> 32) & 0xFFFF);
 
         public int build => (int)(value & 0xFFFFFFFF);
 
@@ -140,9 +137,9 @@ namespace App {
         /// <summary>
         /// Adds 1 to the build number, with carry into patch when the build overflows.
         /// </summary>
-        public static Version operator ++ (Version a) => a.value++;
+        public static Version operator ++ (Version a) => a.value + 1;
 
-        public static Version operator -- (Version a) => a.value--;
+        public static Version operator -- (Version a) => a.value - 1;
 
         #endregion operator
     }

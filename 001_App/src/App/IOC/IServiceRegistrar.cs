@@ -90,8 +90,8 @@ namespace App.IOC
             {
                 return getInstance(_services[serviceType]);
             }
-            Type serviceTypeDefinition = serviceType.GetGenericTypeDefinition();
-            if (_services.ContainsKey(serviceTypeDefinition))
+            Type serviceTypeDefinition = serviceType.IsGenericType ? serviceType.GetGenericTypeDefinition() : null;
+            if (serviceTypeDefinition != null && _services.ContainsKey(serviceTypeDefinition))
             {
                 return getGenericInstance(serviceType, _services[serviceTypeDefinition].serviceType);
             }

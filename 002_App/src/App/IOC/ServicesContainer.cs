@@ -88,10 +88,9 @@ namespace App.IOC
 			if( _services.ContainsKey( serviceType ) )
 				return getInstance( _services[serviceType] );
 
-			// This throws for a non-generic type that was not registered, so unregistered plain
-			// services fail here rather than at the message below.
-			var genericDefinition = serviceType.GetGenericTypeDefinition();
-			if( _services.ContainsKey( genericDefinition ) )
+			// Only a generic type has a definition to look for; anything else fails with the message below.
+			var genericDefinition = serviceType.IsGenericType ? serviceType.GetGenericTypeDefinition() : null;
+			if( genericDefinition != null && _services.ContainsKey( genericDefinition ) )
 				return getGenericInstance( serviceType, _services[genericDefinition].serviceType );
 
 			throw new Exception( $"{serviceType} 서비스 등록 실패." );
