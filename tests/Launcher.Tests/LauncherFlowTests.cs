@@ -142,6 +142,20 @@ namespace Launcher.Tests
             Assert.Empty(result.files);
         }
 
+        // L8: leftovers are removed before the start: ./Temp's content and the top-level .zip files.
+        [Fact]
+        public void CleanUpBeforeStart()
+        {
+            FileEx.WriteText("./Temp/" + LauncherExe, "downloaded");
+            FileEx.WriteText("./left.zip", "partial");
+            FileEx.WriteText("./keep.txt", "client");
+            DirectoryEx.DeleteDirectory("./Temp", false);
+            FileEx.DeleteFiles("./", ".zip");
+            Assert.False(Directory.Exists("Temp")); // emptied, then pruned as an empty folder
+            Assert.False(File.Exists("left.zip"));
+            Assert.True(File.Exists("keep.txt"));
+        }
+
         // L10: sizes shown in the window.
         [Fact]
         public void ReadableSizes()

@@ -4,11 +4,11 @@ using System.Threading.Tasks;
 using App.NewCAD.Launcher;
 using Xunit;
 
-namespace Updater.Tests
+namespace Library.Tests
 {
-    public class LauncherHelperTests
+    public class ProcessTests
     {
-        // U2: the updater waits on the launcher's process until it is gone.
+        // L2, U2: another program's process is seen running, and waited on until it is gone.
         [Fact]
         public async Task WaitsUntilTheProcessHasExited()
         {
