@@ -63,12 +63,6 @@ namespace App
         [FieldOffset(0)] internal int intValue;
 
         [FieldOffset(0)] internal uint uintValue;
-
-        [FieldOffset(0)] internal short short1Value;
-        [FieldOffset(2)] internal short short2Value;
-
-        [FieldOffset(0)] internal ushort ushort1Value;
-        [FieldOffset(2)] internal ushort ushort2Value;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -79,12 +73,6 @@ namespace App
         [FieldOffset(0)] internal long longValue;
 
         [FieldOffset(0)] internal ulong ulongValue;
-
-        [FieldOffset(0)] internal int int1Value;
-        [FieldOffset(4)] internal int int2Value;
-
-        [FieldOffset(0)] internal uint uint1Value;
-        [FieldOffset(4)] internal uint uint2Value;
 
         [FieldOffset(0)] internal float float1Value;
         [FieldOffset(4)] internal float float2Value;
