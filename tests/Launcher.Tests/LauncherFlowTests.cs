@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using App;
 using App.NewCAD.Launcher;
@@ -14,12 +13,10 @@ namespace Launcher.Tests
     /// The launcher's flow against the stand-in server, through the calls that MainWindow makes.
     /// Each test works in a temporary folder of its own; the served folder lies inside it.
     /// </summary>
-    public class LauncherFlowTests : IDisposable
+    public class LauncherFlowTests : Library.Tests.WorkFolder
     {
         const string LauncherExe = "New Jalvoro CAD Launcher.exe";
 
-        private readonly string oldDirectory = Directory.GetCurrentDirectory();
-        private readonly string work = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         private readonly string served;
         private readonly string address;
         private readonly PatchServer.PatchServer server;
@@ -28,22 +25,17 @@ namespace Launcher.Tests
         {
             served = Path.Combine(work, "served");
             Directory.CreateDirectory(served);
-            Directory.SetCurrentDirectory(work);
 
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             address = "http://127.0.0.1:" + port;
             server = new PatchServer.PatchServer(served, port);
             server.Start();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             server.Dispose();
-            Directory.SetCurrentDirectory(oldDirectory);
-            Directory.Delete(work, true);
+            base.Dispose();
         }
 
         private void Serve(string relative, string text)

@@ -1,4 +1,3 @@
-using System;
 using System.Diagnostics;
 using System.IO;
 using App;
@@ -12,23 +11,8 @@ namespace Library.Tests
     /// <summary>
     /// A4 files and folders and A5 hashes, in a temporary current folder.
     /// </summary>
-    public class FilesTests : IDisposable
+    public class FilesTests : WorkFolder
     {
-        private readonly string oldDirectory = Directory.GetCurrentDirectory();
-        private readonly string work = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-        public FilesTests()
-        {
-            Directory.CreateDirectory(work);
-            Directory.SetCurrentDirectory(work);
-        }
-
-        public void Dispose()
-        {
-            Directory.SetCurrentDirectory(oldDirectory);
-            Directory.Delete(work, true);
-        }
-
         // A4: text, bytes and gzip files are written and read back, in a new subfolder and as a bare
         // name in the current folder; folders are searched, copied and emptied.
         [Fact]
