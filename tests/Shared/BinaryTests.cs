@@ -56,10 +56,8 @@ namespace Library.Tests
             Assert.Equal("cd", buffer.readString());
             Assert.Equal(5, buffer.readLong());
             Assert.ThrowsAny<Exception>(() => buffer.readInt());
-#if LAUNCHER
             buffer.clear();
             Assert.ThrowsAny<Exception>(() => buffer.readLong());
-#endif
         }
     }
 }

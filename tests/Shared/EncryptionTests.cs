@@ -30,6 +30,7 @@ namespace Library.Tests
             EncryptFloat real = 1.5f;
             Assert.Equal(1.5f, (float)real);
             Assert.Equal(-2.25f, (float)new EncryptFloat(-2.25f));
+            Assert.Equal((float)Math.PI, (float)(EncryptFloat)(float)Math.PI);
             EncryptString text = "비밀";
             Assert.NotEqual("비밀", text._value);
             Assert.Equal("비밀", text.value);
@@ -40,6 +41,21 @@ namespace Library.Tests
             var sha = new StringEncryptor(StringEncryptor.Type.SHA256, "key");
             Assert.Equal(sha.encrypt("a"), new StringEncryptor(StringEncryptor.Type.SHA256, "key").encrypt("a"));
             Assert.Throws<ArgumentNullException>(() => sha.encrypt(""));
+        }
+
+        // A value equals itself, another holder of the same value, and the plain value.
+        [Fact]
+        public void ValuesEqualTheSameValue()
+        {
+            EncryptFloat pi = (float)Math.PI;
+            Assert.True(pi.Equals(pi));
+            Assert.True(pi.Equals((float)Math.PI));
+            Assert.True(new EncryptFloat(0.375f).Equals(new EncryptFloat(0.375f)));
+            EncryptString text = "Ok!";
+            Assert.True(text.Equals(text));
+            Assert.True(text.Equals("Ok!"));
+            Assert.True(text.equalValue(new EncryptString("Ok!")));
+            Assert.False(text.Equals(new EncryptString("No")));
         }
 
         // ++ and -- give a new value and leave the operand's other holders as they were.

@@ -71,9 +71,11 @@ namespace Library.Tests
 
         [MethodImpl(MethodImplOptions.NoInlining)] private void M1() { M2(); }
         [MethodImpl(MethodImplOptions.NoInlining)] private void M2() { M3(); }
-        [MethodImpl(MethodImplOptions.NoInlining)] private void M3() { LoggerEx.Trace("deep"); }
+        [MethodImpl(MethodImplOptions.NoInlining)] private void M3() { LoggerEx.Trace("deep"); line = new StackFrame(0, true).GetFileLineNumber(); }
+        private int line;
 
-        // Trace names the method that called it, as Info does.
+        // Trace names the method that called it, as Info does, with its file and line where symbols
+        // are loaded (under Mono with MONO_ENV_OPTIONS=--debug).
         [Fact]
         public void TraceNamesItsCaller()
         {
@@ -81,6 +83,7 @@ namespace Library.Tests
             LoggerEx.Instance.trace = (message, context) => traced = message;
             M1();
             Assert.Contains("methodName = M3", traced.ToString());
+            Assert.Contains("LoggingTests.cs, lineNumber = " + line + " }", traced.ToString());
         }
 
         // Tracer writes an opening line naming the traced method and a closing line with the time.

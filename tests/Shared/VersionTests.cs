@@ -16,9 +16,7 @@ namespace Library.Tests
             Version text = "1.2.3-4";
             Assert.Equal("1.2.3-4", text.ToString());
             Assert.Equal("1.2.3-4", new Version(1, 2, 3, 4).ToString());
-#if UPDATER
             Assert.Equal("1.2.300-4", new Version("1.2.300-4").ToString());
-#endif
             Assert.Equal("1.0.0-0", new Version("1.x").ToString());
             Assert.True(new Version(1, 2, 3, 4).Equals(text));
             Assert.True(text == new Version(1, 2, 3, 4));

@@ -20,7 +20,7 @@ namespace App {
 			this.value = 0;
 		}
 
-		public EncryptFloat(int value)
+		public EncryptFloat(float value)
 		{
 			this.value = value;
 		}
@@ -69,9 +69,8 @@ namespace App {
 
 		public override bool Equals(object a)
 		{
-			// The argument is converted to an integer before the compare, so a value of 2.5 is
-			// never equal to anything.
-			return value.Equals((float)a.toInt32());
+			if (a is EncryptFloat f) return value.Equals(f.value);
+			return value.Equals(a is float ? (float)a : a.toSingle());
 		}
 
 		public override int GetHashCode(){

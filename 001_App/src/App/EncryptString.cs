@@ -93,13 +93,9 @@ namespace App
             return this.value.ToString();
         }
 
-        /// <summary>
-        /// The text is compared with a boxed int, and String.Equals(object) returns true only for
-        /// another string, so this never returns true.
-        /// </summary>
         public override bool Equals(object a)
         {
-            return this.value.Equals(ConvertEx.toInt32(a, 0));
+            return this.value.Equals(ConvertEx.toString(a));
         }
         public override int GetHashCode()
         {

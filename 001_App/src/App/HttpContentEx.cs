@@ -61,7 +61,7 @@ namespace App
                 // size is 0 when the wrapped content has no Content-Length, so callers must not
                 // divide by it.
                 TryComputeLength(out var size);
-                var uploaded = 0;
+                var uploaded = 0L;
 
                 using (var sinput = await content.ReadAsStreamAsync())
                 {

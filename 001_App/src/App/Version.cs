@@ -61,11 +61,12 @@ namespace App {
         }
 
         /// <summary>
-        /// Each field is read back as 8 bits. The build is the low 32 bits taken as a signed int.
+        /// Major and minor are read back as 8 bits, patch as 16. The build is the low 32 bits
+        /// taken as a signed int.
         /// </summary>
         public int major { get { return (int)(this.value >> 56) & 0xFF; } }
         public int minor { get { return (int)(this.value >> 48) & 0xFF; } }
-        public int patch { get { return (int)(this.value >> 32) & 0xFF; } }
+        public int patch { get { return (int)(this.value >> 32) & 0xFFFF; } }
         public int build { get { return (int)this.value; } }
 
         

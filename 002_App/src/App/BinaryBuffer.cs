@@ -190,9 +190,7 @@ namespace App
 
         public long readLong(bool peek = true)
         {
-            // Unlike the other readers this accepts readpos equal to count, so the end-of-data
-            // case surfaces as a BitConverter exception.
-            if (buff.Count >= readpos)
+            if (buff.Count > readpos)
             {
                 if (buffUpdated)
                 {

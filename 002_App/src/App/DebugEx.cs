@@ -90,7 +90,7 @@ namespace App {
 
             int lineNumber = 0;
 
-            StackTrace stackTrace = new StackTrace();
+            StackTrace stackTrace = new StackTrace(true);
             var stackFrame = stackTrace.GetFrame(depth);
 
             if (stackFrame != null) {

@@ -46,7 +46,7 @@ namespace App
 			long size;
 			// Total is 0 when the inner content has no Content-Length.
 			TryComputeLength(out size);
-			var uploaded = 0;
+			var uploaded = 0L;
 
 			using (var sinput = await content.ReadAsStreamAsync())
 			{
