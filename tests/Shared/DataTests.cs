@@ -41,6 +41,10 @@ namespace Library.Tests
             Assert.True(rows.MoveNext());
             table.remove(1);
             Assert.False(table.containsKey(1));
+            Assert.True(rows.MoveNext()); // the enumerator walks the rows as they were
+            foreach (var cell in table[2])
+                table[2, cell.Key] = cell.Value + "!"; // the row handed out is a copy
+            Assert.Equal("two!", table[2, "name"]);
 #if LAUNCHER
             var index = new IndexDictionary<string, Row> { { "b", new Row { Id = 2, Name = "bee" } }, { "a", new Row { Id = 1, Name = "ay" } } };
             Assert.Equal(1, index.getIndex("b"));

@@ -11,8 +11,8 @@ namespace App {
     public class Table<TRow,TColumn,TValue> : ITable, ICollection, IDisposable {
         #region field
         /// <summary>
-        /// Inner dictionaries are handed out by reference from the row indexer and TryGetValue, so
-        /// callers can change them outside the lock.
+        /// The row indexer and TryGetValue hand out copies of the inner dictionaries, taken under
+        /// the lock.
         /// </summary>
         internal readonly Dictionary<TRow,Dictionary<TColumn,TValue>> table = new Dictionary<TRow, Dictionary<TColumn, TValue>>();
         protected ReaderWriterLockSlim _lock = new ReaderWriterLockSlim();
@@ -53,13 +53,13 @@ namespace App {
         }
 
         /// <summary>
-        /// Returns the live inner dictionary, or null when the row is absent.
+        /// Returns a copy of the row taken under the lock, or null when the row is absent.
         /// </summary>
         public Dictionary<TColumn,TValue> this[TRow row] {
             get {
                 try {
                     this._lock.EnterReadLock();
-                    return this.table[row];
+                    return new Dictionary<TColumn, TValue>(this.table[row]);
                 } catch {
                     return null;
                 } finally {
@@ -98,7 +98,9 @@ namespace App {
         public bool TryGetValue(TRow row, out Dictionary<TColumn, TValue> value) {
             this._lock.EnterReadLock();
             try {
-                return this.table.TryGetValue(row, out value);
+                if (this.table.TryGetValue(row, out value))
+                    value = new Dictionary<TColumn, TValue>(value);
+                return value != null;
             } catch {
                 value = null;
                 return false;
@@ -247,13 +249,13 @@ namespace App {
         IEnumerator IEnumerable.GetEnumerator() { return this.getDictionaryEnumerator(); }
         
         /// <summary>
-        /// The lock is released as soon as the enumerator is returned, so iteration itself runs
-        /// unlocked. A concurrent write then makes MoveNext throw InvalidOperationException.
+        /// The enumerators walk a copy of the rows taken under the lock, so rows added or removed
+        /// while iterating do not disturb them.
         /// </summary>
         public IDictionaryEnumerator getDictionaryEnumerator() { 
             this._lock.EnterReadLock();
             try {
-                return this.table.GetEnumerator();
+                return new Dictionary<TRow, Dictionary<TColumn, TValue>>(this.table).GetEnumerator();
             } finally {
                 this._lock.ExitReadLock();
             }
@@ -262,21 +264,20 @@ namespace App {
             this._lock.EnterReadLock();
 
             try {
-                return this.table.GetEnumerator();
+                return new Dictionary<TRow, Dictionary<TColumn, TValue>>(this.table).GetEnumerator();
             } finally {
                 this._lock.ExitReadLock();
             }
         }
         
         /// <summary>
-        /// Returns null for a missing row, and like the other enumerators it is iterated without
-        /// the lock.
+        /// Returns null for a missing row; like the other enumerators it walks a copy.
         /// </summary>
         public IEnumerator<KeyValuePair<TColumn,TValue>> getRowEnumerator(TRow row){ 
             this._lock.EnterReadLock();
 
             try {
-                return this.table[row].GetEnumerator();
+                return new Dictionary<TColumn, TValue>(this.table[row]).GetEnumerator();
             } catch {
                 return null;
             } finally {
@@ -300,7 +301,7 @@ namespace App {
                         if (columnName.ToString().Equals(column.Key.ToString(), StringComparison.CurrentCultureIgnoreCase) == false)
                             continue;
 
-                        if (columnValue.ToString().Equals(column.Value.ToString(), StringComparison.CurrentCultureIgnoreCase) == false)
+                        if (columnValue.ToString().Equals(column.Value?.ToString(), StringComparison.CurrentCultureIgnoreCase) == false)
                             continue;
 
                         return row.Key;
@@ -332,7 +333,7 @@ namespace App {
                             break;
                         }
 
-                        if( columnValues[i].ToString().Equals(value.ToString(), StringComparison.CurrentCultureIgnoreCase) == false) {
+                        if( columnValues[i].ToString().Equals(value?.ToString(), StringComparison.CurrentCultureIgnoreCase) == false) {
                             cond = false;
                             break;
                         }
@@ -368,7 +369,7 @@ namespace App {
                             break;
                         }
 
-                        if( columnValues[i].ToString().Equals(value.ToString(), StringComparison.CurrentCultureIgnoreCase) == false) {
+                        if( columnValues[i].ToString().Equals(value?.ToString(), StringComparison.CurrentCultureIgnoreCase) == false) {
                             cond = false;
                             break;
                         }
@@ -402,7 +403,7 @@ namespace App {
                         if( columnName.ToString().Equals(column.Key.ToString(), StringComparison.CurrentCultureIgnoreCase) == false)
                             continue;
 
-                        if( columnValue.ToString().Equals(column.Value.ToString(), StringComparison.CurrentCultureIgnoreCase) == false)
+                        if( columnValue.ToString().Equals(column.Value?.ToString(), StringComparison.CurrentCultureIgnoreCase) == false)
                             continue;
 
                         rows.Add(row.Key);

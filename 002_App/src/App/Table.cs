@@ -11,8 +11,8 @@ namespace App {
     public class Table<TRow, TColumn, TValue> : ITable, ICollection, IEnumerable, System.IDisposable {
 
         /// <summary>
-        /// Inner dictionaries are shared by reference, so code that holds one from the row indexer
-        /// or TryGetValue can change it outside the lock.
+        /// The row indexer and TryGetValue hand out copies of the inner dictionaries, taken under
+        /// the lock.
         /// </summary>
         internal readonly Dictionary<TRow, Dictionary<TColumn, TValue>> table = new Dictionary<TRow, Dictionary<TColumn, TValue>>();
 
@@ -63,14 +63,14 @@ namespace App {
         }
 
         /// <summary>
-        /// Getter returns default, which is null, for an unknown row; the live inner dictionary is
-        /// returned, not a copy.
+        /// Getter returns default, which is null, for an unknown row; a copy of the inner
+        /// dictionary is returned, not the live one.
         /// </summary>
         public Dictionary<TColumn, TValue> this[TRow row] {
             get {
                 try {
                     _lock.EnterReadLock();
-                    return table[row];
+                    return new Dictionary<TColumn, TValue>(table[row]);
                 }
                 catch { return default; }
                 finally {
@@ -106,7 +106,9 @@ namespace App {
         public bool TryGetValue (TRow row, out Dictionary<TColumn, TValue> value) {
             _lock.EnterReadLock();
             try {
-                return table.TryGetValue(row, out value);
+                if (table.TryGetValue(row, out value))
+                    value = new Dictionary<TColumn, TValue>(value);
+                return value != null;
             }
             catch {
                 value = default;
@@ -248,13 +250,13 @@ namespace App {
         }
 
         /// <summary>
-        /// The lock is released before the enumerator is used, so iterating while another thread
-        /// writes can throw InvalidOperationException.
+        /// The enumerators walk a copy of the rows taken under the lock, so rows added or removed
+        /// while iterating do not disturb them.
         /// </summary>
         public IDictionaryEnumerator getDictionaryEnumerator () {
             _lock.EnterReadLock();
             try {
-                return table.GetEnumerator();
+                return new Dictionary<TRow, Dictionary<TColumn, TValue>>(table).GetEnumerator();
             }
             finally {
                 _lock.ExitReadLock();
@@ -264,7 +266,7 @@ namespace App {
         public IEnumerator<KeyValuePair<TRow, Dictionary<TColumn, TValue>>> getEnumerator () {
             _lock.EnterReadLock();
             try {
-                return table.GetEnumerator();
+                return new Dictionary<TRow, Dictionary<TColumn, TValue>>(table).GetEnumerator();
             }
             finally {
                 _lock.ExitReadLock();
@@ -274,7 +276,7 @@ namespace App {
         public IEnumerator<KeyValuePair<TColumn, TValue>> getRowEnumerator (TRow row) {
             _lock.EnterReadLock();
             try {
-                return table[row].GetEnumerator();
+                return new Dictionary<TColumn, TValue>(table[row]).GetEnumerator();
             }
             catch { return default; }
             finally {
@@ -292,13 +294,13 @@ namespace App {
             try {
                 foreach (KeyValuePair<TRow, Dictionary<TColumn, TValue>> entry in table) {
                     foreach (KeyValuePair<TColumn, TValue> entrySub in entry.Value) {
-                        // A null columnName, column value or stored value makes ToString throw;
-                        // the catch ends the search and defaultValue is returned.
+                        // A null columnName or column value makes ToString throw; the catch ends
+                        // the search and defaultValue is returned. A null stored value matches none.
                         if (columnName.ToString().Equals(
                             entrySub.Key.ToString(), System.StringComparison.CurrentCultureIgnoreCase)
                                  &&
                                 columnValue.ToString().Equals(
-                                  entrySub.Value.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
+                                  entrySub.Value?.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
                             return entry.Key;
                         }
                     }
@@ -326,7 +328,7 @@ namespace App {
                             break;
                         }
                         if (!columnValues[i].ToString().Equals(
-                             subvalue.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
+                             subvalue?.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
                             found = false;
                             break;
                         }
@@ -359,7 +361,7 @@ namespace App {
                             break;
                         }
                         if (!columnValues[i].ToString().Equals(
-                             subvalue.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
+                             subvalue?.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
                             found = false;
                             break;
                         }
@@ -384,7 +386,7 @@ namespace App {
                             entrySub.Key.ToString(), System.StringComparison.CurrentCultureIgnoreCase)
                                  &&
                                 columnValue.ToString().Equals(
-                                  entrySub.Value.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
+                                  entrySub.Value?.ToString(), System.StringComparison.CurrentCultureIgnoreCase)) {
                             // A row is added once for each matching column, so the same key can
                             // appear more than once.
                             result.Add(entry.Key);
