@@ -56,6 +56,14 @@ namespace Library.Tests
             Assert.True(text.Equals("Ok!"));
             Assert.True(text.equalValue(new EncryptString("Ok!")));
             Assert.False(text.Equals(new EncryptString("No")));
+
+            // A held value is not null, and a null holder equals only null.
+            EncryptInt none = null;
+            Assert.True(none == null);
+            Assert.False(new EncryptInt(0) == null);
+            Assert.True(new EncryptLong(0) != null);
+            Assert.False(pi == null);
+            Assert.True(pi != (EncryptFloat)null);
         }
 
         // ++ and -- give a new value and leave the operand's other holders as they were.

@@ -70,7 +70,7 @@ namespace App {
 		public override bool Equals(object a)
 		{
 			if (a is EncryptFloat f) return value.Equals(f.value);
-			return value.Equals(a is float ? (float)a : a.toSingle());
+			return a != null && value.Equals(a is float ? (float)a : a.toSingle());
 		}
 
 		public override int GetHashCode(){
@@ -244,8 +244,8 @@ namespace App {
 		public static bool operator ==(EncryptFloat a, EncryptFloat b)
 		{
 			// These operators compare decrypted values. Two distinct objects holding the same
-			// value compare equal.
-			return a.value == b.value;
+			// value compare equal; a null EncryptFloat equals only null.
+			return ReferenceEquals(a, null) || ReferenceEquals(b, null) ? ReferenceEquals(a, b) : a.value == b.value;
 		}
 
 		public static bool operator ==(EncryptFloat a, float b)
@@ -260,7 +260,7 @@ namespace App {
 
 		public static bool operator !=(EncryptFloat a, EncryptFloat b)
 		{
-			return a.value != b.value;
+			return !(a == b);
 		}
 
 		public static bool operator !=(EncryptFloat a, float b)

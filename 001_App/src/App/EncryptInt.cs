@@ -71,11 +71,11 @@ namespace App
 
         /// <summary>
         /// Equality goes through ConvertEx.toInt32, so it matches against any object that converts
-        /// to the same int; an object that does not convert is compared as 0.
+        /// to the same int; an object that does not convert is compared as 0, and null is unequal.
         /// </summary>
         public override bool Equals(object a)
         {
-            return this.value.Equals(ConvertEx.toInt32(a, 0));
+            return a != null && this.value.Equals(ConvertEx.toInt32(a, 0));
         }
         public override int GetHashCode()
         {
@@ -237,12 +237,11 @@ namespace App
         }
 
         /// <summary>
-        /// a.value is read without a null check, so comparing a null EncryptInt with == throws
-        /// instead of returning a result.
+        /// A null EncryptInt equals only null.
         /// </summary>
         public static Boolean operator ==(EncryptInt a, EncryptInt b)
         {
-            return a.value == b.value;
+            return ReferenceEquals(a, null) || ReferenceEquals(b, null) ? ReferenceEquals(a, b) : a.value == b.value;
         }
         public static Boolean operator ==(EncryptInt a, int b)
         {
@@ -255,7 +254,7 @@ namespace App
 
         public static Boolean operator !=(EncryptInt a, EncryptInt b)
         {
-            return a.value != b.value;
+            return !(a == b);
         }
         public static Boolean operator !=(EncryptInt a, int b)
         {

@@ -85,11 +85,12 @@ namespace App
 
         /// <summary>
         /// Equality uses ConvertEx.toInt64 on the other object, so anything that converts to the
-        /// same long counts as equal; anything that does not convert is compared as 0.
+        /// same long counts as equal; anything that does not convert is compared as 0, and null is
+        /// unequal.
         /// </summary>
         public override bool Equals(object a)
         {
-            return this.value.Equals(ConvertEx.toInt64(a, 0));
+            return a != null && this.value.Equals(ConvertEx.toInt64(a, 0));
         }
         public override int GetHashCode()
         {
@@ -251,12 +252,11 @@ namespace App
         }
 
         /// <summary>
-        /// Both operands are read without a null check, so comparing with a null EncryptLong
-        /// throws.
+        /// A null EncryptLong equals only null.
         /// </summary>
         public static Boolean operator ==(EncryptLong a, EncryptLong b)
         {
-            return a.value == b.value;
+            return ReferenceEquals(a, null) || ReferenceEquals(b, null) ? ReferenceEquals(a, b) : a.value == b.value;
         }
         public static Boolean operator ==(EncryptLong a, long b)
         {
@@ -269,7 +269,7 @@ namespace App
 
         public static Boolean operator !=(EncryptLong a, EncryptLong b)
         {
-            return a.value != b.value;
+            return !(a == b);
         }
         public static Boolean operator !=(EncryptLong a, long b)
         {
