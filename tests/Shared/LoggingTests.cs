@@ -12,13 +12,15 @@ namespace Library.Tests
     /// <summary>
     /// A1 logging, through the part's own LoggerEx, Tracer and DebugEx.
     /// </summary>
-    public class LoggingTests : IDisposable
+    public class LoggingTests : WorkFolder
     {
         private readonly Action<object, object> info = LoggerEx.Instance.info, warning = LoggerEx.Instance.warning, error = LoggerEx.Instance.error, trace = LoggerEx.Instance.trace;
         private readonly List<string> lines = new List<string>();
 
-        public void Dispose()
+        public override void Dispose()
         {
+            LoggerEx.Enable = true;
+            base.Dispose();
             LoggerEx.Instance.info = info;
             LoggerEx.Instance.warning = warning;
             LoggerEx.Instance.error = error;
@@ -65,6 +67,9 @@ namespace Library.Tests
             Assert.Equal(2, fileLines.Length);
             Assert.Contains("\"Error\"", fileLines[1]);
             Assert.Contains("파일 둘 [LoggingTests.ChannelsWriteLinesTaggedWithTheCaller", fileLines[1]);
+            LoggerEx.GetFilePathName = () => "bare.log";
+            LoggerEx.Error("here"); // a bare file name lies in the current folder
+            Assert.Single(File.ReadAllLines(Path.Combine(work, "bare.log")));
             LoggerEx.GetFilePathName = () => " ";
             LoggerEx.Error("nowhere"); // a blank path turns the file channel off
         }
@@ -103,6 +108,23 @@ namespace Library.Tests
             Assert.Equal(6, lines.Count);
             Assert.StartsWith("bench : 정규화된 평균값 : ", lines[5]);
 #endif
+
+            // A tracer closes only what it opened, though logging was turned on or off meanwhile.
+            LoggerEx.Enable = false;
+            var quiet = new Tracer();
+            LoggerEx.Enable = true;
+            quiet.Dispose();
+            var loud = new Tracer();
+            LoggerEx.Enable = false;
+            loud.Dispose();
+            LoggerEx.Enable = true;
+            LoggerEx.Instance.info = LoggerEx.InfoToConsole;
+            TextWriter console = Console.Out;
+            var written = new StringWriter();
+            Console.SetOut(written);
+            try { LoggerEx.Info("flush"); }
+            finally { Console.SetOut(console); }
+            Assert.StartsWith("Info > flush", written.ToString());
         }
     }
 }

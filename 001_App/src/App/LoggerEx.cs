@@ -169,8 +169,9 @@ namespace App {
 					if(!System.IO.File.Exists(pathName))
 					{
 						// The folder is created only when the file is missing, so the first write
-						// of each day creates ./logs if needed.
-						System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(pathName));
+						// of each day creates ./logs if needed; a bare file name lies in the current
+						// folder.
+						System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(pathName)));
 						System.IO.File.WriteAllText(pathName, s+"\r\n", System.Text.Encoding.UTF8);
 					}
 					else

@@ -45,9 +45,8 @@ namespace App
         {
             lock (LoggerEx.Lock)
             {
-                // If logging is turned on between construction and Dispose, stopwatch and logger
-                // are still null and this block throws.
-                if (LoggerEx.Enable)
+                // Closes only what begin opened, whether or not logging was turned on or off since.
+                if (stopwatch != null)
                 {
                     stopwatch.Stop();
                     // Indent is decremented before the closing line is written, so the closing

@@ -133,8 +133,8 @@ namespace App
 				if( !File.Exists( pathName ) )
 				{
 					// The directory is created only when the file is missing; after that, appends
-					// rely on it still existing.
-					Directory.CreateDirectory( Path.GetDirectoryName( pathName ) );
+					// rely on it still existing. A bare file name lies in the current folder.
+					Directory.CreateDirectory( Path.GetDirectoryName( Path.GetFullPath( pathName ) ) );
 					File.WriteAllText( pathName, $"{msg}\r\n", Encoding.UTF8 );
 					return;
 				}

@@ -36,14 +36,13 @@ namespace App
 
 
         /// <summary>
-        /// Must pair with a constructor that ran while logging was enabled; if Enable changed in
-        /// between, stopwatch and logger may be null.
+        /// Closes only what begin opened, whether or not Enable changed in between.
         /// </summary>
         public void Dispose()
         {
             lock (LoggerEx.Lock)
             {
-                if (LoggerEx.Enable)
+                if (stopwatch != null)
                 {
                     stopwatch.Stop();
                     // Restores the indent raised in begin so nested tracers unwind evenly.
