@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using App;
 using Xunit;
 
@@ -36,6 +38,14 @@ namespace Library.Tests
         {
             public override string Who() { return "derived"; }
             public int Add(int a, int b) { return a + b; }
+            public void Fail() { throw new InvalidOperationException("own"); }
+        }
+
+        public class Secret
+        {
+            public Secret() { }
+            public Secret(int x) { Inner = new Point { X = x }; }
+            public Point Inner { get; private set; }
         }
 
         // Members to text and JSON, values got and set by name, converted, mapped from JSON, and
@@ -70,6 +80,11 @@ namespace Library.Tests
             Assert.Equal("base", derived.invoke("Who", "Base"));
             Assert.Equal("derived", typeof(Base).GetMethod("Who").invoke(derived));
             Assert.Equal("Can't found Method : Add( Int32 )", Assert.Throws<Exception>(() => derived.invoke("Add", 1)).Message);
+            // The called method's own exception reaches the caller.
+            Assert.IsType<InvalidOperationException>(Assert.Throws<TargetInvocationException>(() => derived.invoke("Fail")).InnerException);
+            Assert.IsType<InvalidOperationException>(Assert.Throws<TargetInvocationException>(() => typeof(Derived).GetMethod("Fail").invoke(derived)).InnerException);
+            // A CSV file that cannot be written is reported.
+            Assert.ThrowsAny<Exception>(() => new List<Point> { point }.writeToCsv(Path.GetTempPath()));
 
             Assert.Equal("ab...", "abcdef".ellipsis(2));
             Assert.Equal("cdefab", "abcdef".leftRotate(2));
@@ -114,6 +129,11 @@ namespace Library.Tests
             Assert.Equal(bag.Names, copy.Names);
             Assert.Equal(bag.Ints, copy.Ints);
             Assert.Equal(3, copy.Counts["k"]);
+
+            // With non-public members allowed, a member of a class type with a private setter is
+            // copied too.
+            Secret secret = new Secret(8).clone<Secret>(3, true);
+            Assert.Equal(8, secret.Inner.X);
         }
     }
 }

@@ -38,12 +38,12 @@ namespace App {
 		{
 			try
 			{
-				// Any failure, including exceptions thrown by the invoked method itself, is
-				// replaced by a message naming the method and argument types. The original
-				// exception is lost.
+				// A failure to call is replaced by a message naming the method and argument
+				// types; an exception thrown by the invoked method itself passes on, inside the
+				// TargetInvocationException that reflection wraps it in.
 				return Invoker.Invoke(target, self, parameters);
 			}
-			catch
+			catch (Exception e) when (!(e is TargetInvocationException))
 			{
 				var sb = new StringBuilder();
 				sb.Append( "Can't found Method : ");

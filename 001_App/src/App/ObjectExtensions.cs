@@ -94,7 +94,7 @@ namespace App
                 }
                 FileEx.WriteText(csvFileName, sb.ToString());
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
         /// <summary>
         /// Returns the specified object's members as a csv string of columns.
@@ -154,7 +154,7 @@ namespace App
                     else
                     {
                         if (val.GetType().isNumericType()) sb.Append(val).Append(",");
-                        else sb.Append("\"").Append(val).Append("\",");
+                        else sb.Append("\"").Append(val.ToString().Replace("\"", "\"\"")).Append("\",");
                     }
                 }
                 foreach (var fld in flds)
@@ -164,7 +164,7 @@ namespace App
                     else
                     {
                         if (val.GetType().isNumericType()) sb.Append(val).Append(",");
-                        else sb.Append("\"").Append(val).Append("\",");
+                        else sb.Append("\"").Append(val.ToString().Replace("\"", "\"\"")).Append("\",");
                     }
                 }
                 sb.Remove(sb.Length - 1, 1);
@@ -208,7 +208,7 @@ namespace App
             {
                 return Invoker.Invoke(self, methodName, parameters);
             }
-            catch
+            catch (Exception e) when (!(e is TargetInvocationException))
             {
                 var sb = new StringBuilder();
                 sb.Append("Can't found Method : ");
@@ -236,7 +236,7 @@ namespace App
             {
                 return Invoker.Invoke(self, methodName, overrideTag, parameters);
             }
-            catch
+            catch (Exception e) when (!(e is TargetInvocationException))
             {
                 var sb = new StringBuilder();
                 sb.Append("Can't found Method : ");
@@ -319,7 +319,7 @@ namespace App
                         if (m == null) fld = FieldNameAttribute.getField(type, name);
                     }
                     if (fld != null) return fld.GetValue(self);
-                    else if (m != null) return type.GetMethod(m.Name).Invoke(self, null);
+                    else if (m != null) return m.Invoke(self, null);
                     else
                     {
                         fld = FieldNameAttribute.getField(type, name);
@@ -403,7 +403,7 @@ namespace App
                     var paramInfo = m.GetParameters();
                     object[] paramValue = new object[paramInfo.Length];
                     for (int i = 0; i < paramValue.Length; i++) paramValue[i] = value.changeType(paramInfo[i].ParameterType);
-                    type.GetMethod(m.Name).Invoke(self, paramValue);
+                    m.Invoke(self, paramValue);
                     return true;
                 }
             }
@@ -601,7 +601,7 @@ namespace App
                     var value = self.getValue(item.Name, type, allowNonPublic);
                     if (value == null && !TypeExtensions.isNullable(item.FieldType)) continue;
                     if (TypeExtensions.isBuiltInType(item.FieldType)) result.setValue(item.Name, value, targetType, allowNonPublic);
-                    else result.setValue(item.Name, value?._clone(value.GetType(), depth, allowNonPublic, ignoreAttributes), false);
+                    else result.setValue(item.Name, value?._clone(value.GetType(), depth, allowNonPublic, ignoreAttributes), targetType, allowNonPublic);
                 }
 
                 var pes = type.GetProperties(flags);
@@ -614,7 +614,7 @@ namespace App
                     var value = self.getValue(item.Name, type, allowNonPublic);
                     if (value == null && !TypeExtensions.isNullable(item.PropertyType)) continue;
                     if (TypeExtensions.isBuiltInType(item.PropertyType)) result.setValue(item.Name, value, targetType, allowNonPublic);
-                    else result.setValue(item.Name, value?._clone(value.GetType(), depth, allowNonPublic, ignoreAttributes), false);
+                    else result.setValue(item.Name, value?._clone(value.GetType(), depth, allowNonPublic, ignoreAttributes), targetType, allowNonPublic);
                 }
             }
 

@@ -30,14 +30,15 @@ namespace App
         }
 
         /// <summary>
-        /// Any failure is replaced by a new exception naming the method and the runtime argument
-        /// types, and the original exception is lost; a null argument shows as an empty name.
+        /// A failure to call is replaced by a new exception naming the method and the runtime
+        /// argument types; a null argument shows as an empty name. An exception thrown by the
+        /// invoked method itself passes on, inside reflection's TargetInvocationException.
         /// </summary>
         public static object invoke (this MethodInfo self, object target, params object[] parameters) {
             try {
                 return Invoker.Invoke(target, self, parameters);
             }
-            catch {
+            catch (Exception e) when (!(e is TargetInvocationException)) {
                 StringBuilder sb = new StringBuilder();
 
                 sb.Append("Can't found Method : ");
