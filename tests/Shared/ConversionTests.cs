@@ -7,6 +7,7 @@ namespace Library.Tests
     public class ConversionTests
     {
         private enum Level { Low = 1, High = 2 }
+        private enum Wide : long { Far = 3 }
 
         // A8: text and values converted, compared across types, times and weeks; text that is no
         // number gives the default.
@@ -20,6 +21,8 @@ namespace Library.Tests
             Assert.Equal(7, "7".changeType(typeof(int)));
             Assert.True(Level.High.equalValue(2));
             Assert.False(Level.High.equalValue(1));
+            Assert.True(Wide.Far.equalValue(3));
+            Assert.False(Wide.Far.equalValue("4"));
             Assert.True('5'.isNumber());
             Assert.False('x'.isNumber());
 

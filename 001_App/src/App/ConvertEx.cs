@@ -2719,10 +2719,9 @@ namespace App
         {
             try
             {
-                // The value is formatted to text and parsed back, so a boxed DateTime survives
-                // only where the current culture can read its own output. A null value yields
-                // Default.
-                return Convert.ToDateTime(value.ToString());
+                // A boxed DateTime is returned as it is; anything else is formatted to text and
+                // parsed in the current culture. A null value yields Default.
+                return value is DateTime dateTime ? dateTime : Convert.ToDateTime(value.ToString());
             }
             catch
             {
@@ -3335,14 +3334,12 @@ namespace App
             // int 2 or the string "2", but not the string holding its own name.
             if(t1.IsEnum)
             {
-                // The unboxing cast only succeeds when the enum's underlying type is int. For an
-                // enum based on byte or long it throws InvalidCastException, which this method
-                // does not catch.
-                v1 = (int)v1;
+                // The number is taken in the enum's own underlying type (int, byte, long, ...).
+                v1 = Convert.ChangeType(v1, Enum.GetUnderlyingType(t1));
             }
             if (t2.IsEnum)
             {
-                v2 = (int)v2;
+                v2 = Convert.ChangeType(v2, Enum.GetUnderlyingType(t2));
             }
             string s1 = v1.ToString();
             string s2 = v2.ToString();
