@@ -13,7 +13,8 @@ namespace Launcher
     public partial class App : Application
     {
         /// <summary>
-        /// Holds the command-line arguments joined by single spaces; it is built during startup.
+        /// Holds the command-line arguments joined by single spaces, those with a space quoted; it
+        /// is built during startup.
         /// </summary>
         public static string Args = "";
         public static bool InternetCheck = true;
@@ -39,7 +40,7 @@ namespace Launcher
             LoggerEx.Info($"윈도우 버전 : {Environment.OSVersion.Version}", ignoreCallStackTraceDepth: 3);
             LoggerEx.Info($"관리자 권한으로 실행됨 : {Helper.IsAdministrator()}", ignoreCallStackTraceDepth: 3);
 
-            LoggerEx.Info($"파라메터 : {Args}", ignoreCallStackTraceDepth: 3);
+            LoggerEx.Info($"파라메터 : {string.Join(" ", e.Args)}", ignoreCallStackTraceDepth: 3);
 
             bool hasApi = false;
             bool hasAsset = false;
@@ -52,7 +53,7 @@ namespace Launcher
             {
                 if (i > 0)
                     Args += " ";
-                Args += e.Args[i];
+                Args += e.Args[i].Contains(" ") ? "\"" + e.Args[i] + "\"" : e.Args[i];
 
                 if (e.Args[i].StartsWith("/api=", StringComparison.OrdinalIgnoreCase))
                 {

@@ -252,10 +252,20 @@ namespace Launcher
                     DirectoryEx.CreateDirectoryByFilePath(saveName);
 
                     result = await LauncherHelper.RequestFileAsync(new Uri(Config.Instance.httpsServer.address + "/Launcher/download?filename=/Launcher/" + LauncherFullname + ".exe"), "런처 다운로드 실패", saveName);
+                    if (result.success == false)
+                    {
+                        showErrorMessageBox(result.value, "Error");
+                        return;
+                    }
                     await Task.Delay(1000);
                     LoggerEx.Info("런처 다운로드 성공");
 
                     result = await LauncherHelper.WaitCloseProcessAsync(UpdaterFullname, UpdaterFullname + "를 종료 후에 다시 실행해 주십시오.", 10000);
+                    if (result.success == false)
+                    {
+                        showErrorMessageBox(result.value, "Error");
+                        return;
+                    }
 
                     updateUI(() =>
                     {
@@ -358,7 +368,11 @@ namespace Launcher
                     startButtonSpinner.Visibility = Visibility.Hidden;
                     LoggerEx.Info("시작버튼 활성");
                 });
-            });
+            }).ContinueWith(task =>
+            {
+                LoggerEx.Error(task.Exception.InnerException);
+                showErrorMessageBox(task.Exception.InnerException.Message, "Error", true);
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
         private async Task<Result> downloadClientAsync(List<DownloadFileInfo> files)
         {
@@ -436,7 +450,7 @@ namespace Launcher
                                     double currSeconds = DateTimeEx.now();
                                     if ((currSeconds - prevSeconds) >= minSecondsForUpdateTimeUi)
                                     {
-                                        var remSeconds = Math.Min(((currSeconds - startSeconds) * (totalGoalBytes - totalDownBytes) / totalDownBytes), 43200d);
+                                        var remSeconds = Math.Min(((currSeconds - startSeconds) * (totalGoalBytes - totalDownBytes) / currDownBytes), 43200d);
                                         var dt = DateTimeEx.secondsToDateTime((long)remSeconds);
                                         updateUI(() => remainingTimeText.Text = dt.ToString("HH : mm : ss"));
                                         prevSeconds = currSeconds;

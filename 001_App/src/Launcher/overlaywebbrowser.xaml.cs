@@ -68,13 +68,16 @@ namespace Launcher
             }
             else
             {
+                // Only the first time the owner is shown: the overlay's window is created and hidden
+                // again until Open, as below.
                 owner.IsVisibleChanged +=
                     delegate (object a, DependencyPropertyChangedEventArgs b)
                     {
-                        if (owner.IsVisible == true)
+                        if (owner.IsVisible == true && this.Owner == null)
                         {
                             this.Owner = owner;
                             this.Show();
+                            this.Hide();
                         }
                     };
             }

@@ -15,7 +15,7 @@ namespace Updater
             {
                 if (i > 0) Args += " ";
 
-                Args += (e.Args[i]);
+                Args += e.Args[i].Contains(" ") ? "\"" + e.Args[i] + "\"" : e.Args[i];
             }
         }
     }

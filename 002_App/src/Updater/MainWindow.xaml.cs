@@ -22,13 +22,13 @@ namespace Updater
 			InitializeComponent();
 		}
 
-        private void Window_Loaded(object sender, RoutedEventArgs e)
+        private async void Window_Loaded(object sender, RoutedEventArgs e)
         {
             this.Title = "New Jalvoro CAD Updater";
 
             while(LauncherHelper.IsRunningProcess("New Jalvoro CAD Launcher"))
             {
-                Thread.Sleep(100);
+                await Task.Delay(100);
             }
 
             if (LauncherHelper.IsRunningProcess("New Jalvoro CAD Updater"))
