@@ -15,12 +15,14 @@ namespace App
         {
             // Assumes a drive-letter path such as "C:\"; a UNC path gives "\\s", which matches no
             // drive.
-            return Process.GetCurrentProcess().MainModule.FileName.Substring(0, 3);
+            using (var process = Process.GetCurrentProcess())
+                return process.MainModule.FileName.Substring(0, 3);
         }
         // 현재 실행되고 있는 드라이브에서 사용 가능한 free space 반환
         public static long GetCurrentDriveAvailableFreeSpace()
         {
-            var currentDrive = DriveInfo.GetDrives().FirstOrDefault(drive => drive.Name.StartsWith(GetCurrentDrive(), StringComparison.OrdinalIgnoreCase));
+            string current = GetCurrentDrive();
+            var currentDrive = DriveInfo.GetDrives().FirstOrDefault(drive => drive.Name.StartsWith(current, StringComparison.OrdinalIgnoreCase));
             // 0 when the drive is not found, the same as a full drive.
             return currentDrive == null ? 0 : currentDrive.AvailableFreeSpace;
         }

@@ -9,7 +9,7 @@ namespace App
     {
         /// <summary>
         /// Hands the file to the shell's Print verb; this needs an application registered for that
-        /// verb. The Process object is never disposed.
+        /// verb. The Process object is disposed once started; the print job goes on.
         /// </summary>
         public static void print(this FileInfo value)
         {
@@ -21,6 +21,7 @@ namespace App
                 }
             };
             process.Start();
+            process.Dispose();
         }
     }
 }

@@ -41,9 +41,9 @@ namespace App
                 {
                     var process = Process.GetCurrentProcess();
                     // Bit 1 pins every thread of the whole process to the second logical
-                    // processor, so all timer reads come from one core. Nothing here restores the
-                    // affinity or the priorities set below.
-                    process.ProcessorAffinity = new IntPtr(0x0002);
+                    // processor (the first where there is only one), so all timer reads come from
+                    // one core. Nothing here restores the affinity or the priorities set below.
+                    process.ProcessorAffinity = new IntPtr(Environment.ProcessorCount > 1 ? 0x0002 : 0x0001);
 
                     process.PriorityClass = ProcessPriorityClass.High;
 

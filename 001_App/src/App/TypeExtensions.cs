@@ -177,9 +177,8 @@ namespace App
                 if (lastBaseType == null) { lastBaseType = typeof(object); }
                 if (self != lastBaseType)
                 {
-                    var tmp = self.GetProperties(flags);
-                    // When flags do not include DeclaredOnly, inherited public members are
-                    // returned again at each level, so the list can hold duplicates.
+                    // Each level adds only what it declares, so an inherited member is listed once.
+                    var tmp = self.GetProperties(flags | BindingFlags.DeclaredOnly);
                     for (var i = 0; i < tmp.Length; i++) { result.Add(tmp[i]); }
                     self = self.BaseType;
                 }
@@ -200,7 +199,7 @@ namespace App
                 if (lastBaseType == null) { lastBaseType = typeof(object); }
                 if (type != lastBaseType)
                 {
-                    var tmp = type.GetFields(flags);
+                    var tmp = type.GetFields(flags | BindingFlags.DeclaredOnly);
                     for (var i = 0; i < tmp.Length; i++) { result.Add(tmp[i]); }
                     type = type.BaseType;
                 }

@@ -9,7 +9,7 @@ namespace App
 	{
 		/// <summary>
 		/// Uses the shell Print verb, so the file extension needs a registered print handler. The
-		/// process is not awaited.
+		/// process is not awaited; its object is disposed once started.
 		/// </summary>
 		public static void print(this FileInfo value)
 		{
@@ -17,6 +17,7 @@ namespace App
 			print.StartInfo.FileName = value.FullName;
 			print.StartInfo.Verb = "Print";
 			print.Start();
+			print.Dispose();
 		}
 	}
 
@@ -25,13 +26,15 @@ namespace App
 		public static String GetCurrentDrive()
 		{
 			// The first three characters of the exe path, such as "C:\", match DriveInfo names.
-			return Process.GetCurrentProcess().MainModule.FileName.Substring(0, 3);
+			using (var process = Process.GetCurrentProcess())
+				return process.MainModule.FileName.Substring(0, 3);
 		}
 
 		public static Int64 GetCurrentDriveAvailableFreeSpace()
 		{
+			string current = GetCurrentDrive();
 			var currentDrive = DriveInfo.GetDrives()
-				.FirstOrDefault(drive => drive.Name.StartsWith(GetCurrentDrive(), StringComparison.OrdinalIgnoreCase));
+				.FirstOrDefault(drive => drive.Name.StartsWith(current, StringComparison.OrdinalIgnoreCase));
 			// 0 when no drive matches.
 			return currentDrive?.AvailableFreeSpace ?? 0;
 		}

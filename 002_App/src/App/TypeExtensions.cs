@@ -160,9 +160,7 @@ namespace App
 
 
         /// <summary>
-        /// Collects the members of every level until lastBaseType is reached. With FlattenHierarchy
-        /// or inherited public members in flags, one member can appear once per level. For example,
-        /// a public property declared on A is listed twice when walking from B : A.
+        /// Collects the members declared on every level until lastBaseType is reached, each once.
         /// </summary>
         public static List<PropertyInfo> getProperties(this Type self, Type lastBaseType, BindingFlags flags)
         {
@@ -174,7 +172,7 @@ namespace App
 
                 while (self != null && self != lastBaseType)
                 {
-                    PropertyInfo[] propertys = self.GetProperties(flags);
+                    PropertyInfo[] propertys = self.GetProperties(flags | BindingFlags.DeclaredOnly);
                     for (int i = 0; i < propertys.Length; i++)
                     {
                         list.Add(propertys[i]);
@@ -198,7 +196,7 @@ namespace App
 
                 while (type != null && type != lastBaseType)
                 {
-                    FieldInfo[] fieldInfos = type.GetFields(flags);
+                    FieldInfo[] fieldInfos = type.GetFields(flags | BindingFlags.DeclaredOnly);
                     for (int i = 0; i < fieldInfos.Length; i++)
                     {
                         list.Add(fieldInfos[i]);

@@ -53,6 +53,7 @@ namespace App
 			{
 				Thread.MemoryBarrier();
 				_value = newValue;
+				Thread.MemoryBarrier();
 			}
 
 			[MethodImpl(MethodImplOptions.NoOptimization)]

@@ -563,7 +563,7 @@ namespace App.NewCAD
             /// <summary>
             /// 회전 값 (숫자가 아니면 0)
             /// </summary>
-            public float AngleInputFloat { get => int.TryParse(this.angleInput, out int angle) == true ? angle : 0; }
+            public float AngleInputFloat { get => float.TryParse(this.angleInput, out float angle) == true ? angle : 0; }
 
             /// <summary>
             /// 하부 치수 표시

@@ -101,10 +101,12 @@ namespace App.NewCAD.Launcher
                 Process currentProcess = Process.GetCurrentProcess();
                 Process.GetProcessesByName(processName).forEach(p =>
                 {
-                    if (p.Id != currentProcess.Id)
+                    // One that cannot be killed (already gone, no rights) does not stop the rest.
+                    try
                     {
-                        p.Kill();
+                        if (p.Id != currentProcess.Id) p.Kill();
                     }
+                    catch { }
                 });
             }
             catch { }

@@ -71,7 +71,8 @@ namespace App.NewCAD.Launcher
 
                 Process[] processes = Process.GetProcessesByName(processName);
                 processes.forEach((p) => {
-                    if (p.Id != curProcess.Id) p.Kill();
+                    // One that cannot be killed (already gone, no rights) does not stop the rest.
+                    try { if (p.Id != curProcess.Id) p.Kill(); } catch { }
                 });
             }
             catch
