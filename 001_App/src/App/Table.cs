@@ -98,9 +98,10 @@ namespace App {
         public bool TryGetValue(TRow row, out Dictionary<TColumn, TValue> value) {
             this._lock.EnterReadLock();
             try {
-                if (this.table.TryGetValue(row, out value))
-                    value = new Dictionary<TColumn, TValue>(value);
-                return value != null;
+                if (this.table.TryGetValue(row, out value) == false)
+                    return false;
+                if (value != null) value = new Dictionary<TColumn, TValue>(value);
+                return true;
             } catch {
                 value = null;
                 return false;

@@ -106,9 +106,10 @@ namespace App {
         public bool TryGetValue (TRow row, out Dictionary<TColumn, TValue> value) {
             _lock.EnterReadLock();
             try {
-                if (table.TryGetValue(row, out value))
-                    value = new Dictionary<TColumn, TValue>(value);
-                return value != null;
+                if (!table.TryGetValue(row, out value))
+                    return false;
+                if (value != null) value = new Dictionary<TColumn, TValue>(value);
+                return true;
             }
             catch {
                 value = default;
