@@ -75,16 +75,28 @@ namespace Library.Tests
             a++;
             Assert.Equal(2, (int)a);
             Assert.Equal(1, (int)b);
+            b = a;
+            a--;
+            Assert.Equal(1, (int)a);
+            Assert.Equal(2, (int)b);
             EncryptLong c = 5;
             EncryptLong d = c;
             c--;
             Assert.Equal(4L, (long)c);
             Assert.Equal(5L, (long)d);
+            d = c;
+            c++;
+            Assert.Equal(5L, (long)c);
+            Assert.Equal(4L, (long)d);
             EncryptFloat e = 0.5f;
             EncryptFloat f = e;
             e++;
             Assert.Equal(1.5f, (float)e);
             Assert.Equal(0.5f, (float)f);
+            f = e;
+            e--;
+            Assert.Equal(0.5f, (float)e);
+            Assert.Equal(1.5f, (float)f);
         }
 
         // A key of non-ASCII characters still makes a 32-byte AES key.
