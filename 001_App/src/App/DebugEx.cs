@@ -77,7 +77,7 @@ namespace App {
 			return $"{className}.{methodName} ({sb})";
 		}
 
-		public static object GetTrance(int depth, object message)
+		public static object GetTrace(int depth, object message)
 		{
 			string className = "Unknown";
 			string methodName = "Unknown";
@@ -97,7 +97,7 @@ namespace App {
 					// further up so that the real caller is reported instead.
 					if(methodName.StartsWith("Invoke"))
 					{
-						return DebugEx.GetTrance(depth+2, message);
+						return DebugEx.GetTrace(depth+2, message);
 					}
 					className = method.DeclaringType.Name;
 					fileName = frame.GetFileName();

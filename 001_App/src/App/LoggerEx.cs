@@ -61,7 +61,7 @@ namespace App {
 		public static void Info(object message, object context = null, int ignoreCallStackTraceDepth = 3)
 		{
 			// The default depth of 3 resolves to the caller of Info, counting frames from inside
-			// GetTrance, ToString and this method.
+			// GetTrace, ToString and this method.
 			Instance.info(ToString(message, ignoreCallStackTraceDepth), context);
 		}
 		public static void Warning(object message, object context = null, int ignoreCallStackTraceDepth = 3)
@@ -74,9 +74,9 @@ namespace App {
 		}
 		public static void Trace(object message = null, object context = null, int depth = 3)
 		{
-			// Trace calls GetTrance directly, so there is one fewer frame than in the ToString
+			// Trace calls GetTrace directly, so there is one fewer frame than in the ToString
 			// path, and depth is decremented by one to point at the same caller.
-			Instance.trace(DebugEx.GetTrance(depth - 1, message), context);
+			Instance.trace(DebugEx.GetTrace(depth - 1, message), context);
 		}
 
 		public static void InfoToSystemEvent(object message, object context = null)
@@ -196,12 +196,12 @@ namespace App {
 		{
 			// When logging is disabled, the stack walk is skipped and an empty string is returned.
 			if(Enable) {
-				// Depth counts from inside GetTrance. The dynamic reads below rely on the
+				// Depth counts from inside GetTrace. The dynamic reads below rely on the
 				// anonymous object's member names staying as they are.
-				dynamic trance = DebugEx.GetTrance(depth, "");
-				string className = trance.className;
-				string methodName = trance.methodName;
-				int lineNumber = trance.lineNumber;
+				dynamic caller = DebugEx.GetTrace(depth, "");
+				string className = caller.className;
+				string methodName = caller.methodName;
+				int lineNumber = caller.lineNumber;
 				return $"{value} [{className}.{methodName}.{lineNumber}]";
 			}
 			else return string.Empty;
