@@ -26,8 +26,6 @@ namespace Launcher
         const string LauncherFullname = "New Jalvoro CAD Launcher";
         const string UpdaterFullname = "New Jalvoro CAD Updater";
 
-        const long minMemorySize = 52428800;    //50MB
-
         public class ServerInfo
         {
             public string name = null;
@@ -102,12 +100,12 @@ namespace Launcher
             }
             LoggerEx.Info($"IsRunningProcess : {ClientFullname}");
 
-            if (DriveEx.GetCurrentDriveAvailableFreeSpace() < minMemorySize)
+            if (DriveEx.GetCurrentDriveAvailableFreeSpace() < LauncherHelper.MIN_DRIVE_AVAILABLE_FREE_SPACE)
             {
-                showErrorMessageBox("드라이브 용량이 부족합니다.\n 계속하려면 " + Helper.BytesToReadableString(minMemorySize) + "이상 드라이브 용량이 필요합니다.", "Warning", true);
+                showErrorMessageBox("드라이브 용량이 부족합니다.\n 계속하려면 " + Helper.BytesToReadableString(LauncherHelper.MIN_DRIVE_AVAILABLE_FREE_SPACE) + "이상 드라이브 용량이 필요합니다.", "Warning", true);
                 return;
             }
-            LoggerEx.Info($"GetCurrentDriveAvailableFreeSpace : {minMemorySize}");
+            LoggerEx.Info($"GetCurrentDriveAvailableFreeSpace : {LauncherHelper.MIN_DRIVE_AVAILABLE_FREE_SPACE}");
 
             if (App.InternetCheck == true)
             {
