@@ -223,7 +223,7 @@ namespace App
         /// <summary>
         /// False gives 0 and true gives 1. This never throws.
         /// </summary>
-        public static sbyte toSByte(bool value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(bool value, sbyte Default = 0)
         {
             try
             {
@@ -235,7 +235,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(sbyte value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(sbyte value, sbyte Default = 0)
         {
             try
             {
@@ -247,7 +247,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(byte value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(byte value, sbyte Default = 0)
         {
             try
             {
@@ -261,7 +261,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(short value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(short value, sbyte Default = 0)
         {
             try
             {
@@ -273,7 +273,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(ushort value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(ushort value, sbyte Default = 0)
         {
             try
             {
@@ -285,7 +285,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(int value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(int value, sbyte Default = 0)
         {
             try
             {
@@ -299,7 +299,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(uint value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(uint value, sbyte Default = 0)
         {
             try
             {
@@ -311,7 +311,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(long value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(long value, sbyte Default = 0)
         {
             try
             {
@@ -323,7 +323,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(ulong value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(ulong value, sbyte Default = 0)
         {
             try
             {
@@ -335,7 +335,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(float value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(float value, sbyte Default = 0)
         {
             try
             {
@@ -347,7 +347,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(double value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(double value, sbyte Default = 0)
         {
             try
             {
@@ -359,7 +359,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(decimal value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(decimal value, sbyte Default = 0)
         {
             try
             {
@@ -371,7 +371,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(DateTime value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(DateTime value, sbyte Default = 0)
         {
             try
             {
@@ -382,7 +382,7 @@ namespace App
                 return Default;
             }
         }
-        public static sbyte toSByte(char value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(char value, sbyte Default = 0)
         {
             try
             {
@@ -394,7 +394,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(string value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(string value, sbyte Default = 0)
         {
             try
             {
@@ -409,7 +409,7 @@ namespace App
             }
         }
 
-        public static sbyte toSByte(object value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(object value, sbyte Default = 0)
         {
             try
             {
@@ -422,7 +422,7 @@ namespace App
                 return Default;
             }
         }
-        public static sbyte toSByte(EncryptString value, sbyte Default = (sbyte)0)
+        public static sbyte toSByte(EncryptString value, sbyte Default = 0)
         {
             try
             {
@@ -437,7 +437,7 @@ namespace App
             }
         }
 
-        public static byte toByte(bool value, byte Default = (byte)0)
+        public static byte toByte(bool value, byte Default = 0)
         {
             try
             {
@@ -449,7 +449,7 @@ namespace App
             }
         }
 
-        public static byte toByte(sbyte value, byte Default = (byte)0)
+        public static byte toByte(sbyte value, byte Default = 0)
         {
             try
             {
@@ -463,7 +463,7 @@ namespace App
             }
         }
 
-        public static byte toByte(byte value, byte Default = (byte)0)
+        public static byte toByte(byte value, byte Default = 0)
         {
             try
             {
@@ -475,7 +475,7 @@ namespace App
             }
         }
 
-        public static byte toByte(short value, byte Default = (byte)0)
+        public static byte toByte(short value, byte Default = 0)
         {
             try
             {
@@ -487,7 +487,7 @@ namespace App
             }
         }
 
-        public static byte toByte(ushort value, byte Default = (byte)0)
+        public static byte toByte(ushort value, byte Default = 0)
         {
             try
             {
@@ -499,7 +499,7 @@ namespace App
             }
         }
 
-        public static byte toByte(int value, byte Default = (byte)0)
+        public static byte toByte(int value, byte Default = 0)
         {
             try
             {
@@ -511,7 +511,7 @@ namespace App
             }
         }
 
-        public static byte toByte(uint value, byte Default = (byte)0)
+        public static byte toByte(uint value, byte Default = 0)
         {
             try
             {
@@ -523,7 +523,7 @@ namespace App
             }
         }
 
-        public static byte toByte(long value, byte Default = (byte)0)
+        public static byte toByte(long value, byte Default = 0)
         {
             try
             {
@@ -535,7 +535,7 @@ namespace App
             }
         }
 
-        public static byte toByte(ulong value, byte Default = (byte)0)
+        public static byte toByte(ulong value, byte Default = 0)
         {
             try
             {
@@ -547,7 +547,7 @@ namespace App
             }
         }
 
-        public static byte toByte(float value, byte Default = (byte)0)
+        public static byte toByte(float value, byte Default = 0)
         {
             try
             {
@@ -559,7 +559,7 @@ namespace App
             }
         }
 
-        public static byte toByte(double value, byte Default = (byte)0)
+        public static byte toByte(double value, byte Default = 0)
         {
             try
             {
@@ -571,7 +571,7 @@ namespace App
             }
         }
 
-        public static byte toByte(decimal value, byte Default = (byte)0)
+        public static byte toByte(decimal value, byte Default = 0)
         {
             try
             {
@@ -583,7 +583,7 @@ namespace App
             }
         }
 
-        public static byte toByte(DateTime value, byte Default = (byte)0)
+        public static byte toByte(DateTime value, byte Default = 0)
         {
             try
             {
@@ -594,19 +594,7 @@ namespace App
                 return Default;
             }
         }
-        public static byte toByte(char value, byte Default = (byte)0)
-        {
-            try
-            {
-                return Convert.ToByte(value);
-            }
-            catch
-            {
-                return Default;
-            }
-        }
-
-        public static byte toByte(string value, byte Default = (byte)0)
+        public static byte toByte(char value, byte Default = 0)
         {
             try
             {
@@ -618,7 +606,19 @@ namespace App
             }
         }
 
-        public static byte toByte(object value, byte Default = (byte)0)
+        public static byte toByte(string value, byte Default = 0)
+        {
+            try
+            {
+                return Convert.ToByte(value);
+            }
+            catch
+            {
+                return Default;
+            }
+        }
+
+        public static byte toByte(object value, byte Default = 0)
         {
             try
             {
@@ -629,7 +629,7 @@ namespace App
                 return Default;
             }
         }
-        public static byte toByte(EncryptString value, byte Default = (byte)0)
+        public static byte toByte(EncryptString value, byte Default = 0)
         {
             try
             {
@@ -641,7 +641,7 @@ namespace App
             }
         }
 
-        public static short toInt16(bool value, short Default = (short)0)
+        public static short toInt16(bool value, short Default = 0)
         {
             try
             {
@@ -653,7 +653,7 @@ namespace App
             }
         }
 
-        public static short toInt16(sbyte value, short Default = (short)0)
+        public static short toInt16(sbyte value, short Default = 0)
         {
             try
             {
@@ -665,7 +665,7 @@ namespace App
             }
         }
 
-        public static short toInt16(byte value, short Default = (short)0)
+        public static short toInt16(byte value, short Default = 0)
         {
             try
             {
@@ -677,7 +677,7 @@ namespace App
             }
         }
 
-        public static short toInt16(short value, short Default = (short)0)
+        public static short toInt16(short value, short Default = 0)
         {
             try
             {
@@ -689,7 +689,7 @@ namespace App
             }
         }
 
-        public static short toInt16(ushort value, short Default = (short)0)
+        public static short toInt16(ushort value, short Default = 0)
         {
             try
             {
@@ -701,7 +701,7 @@ namespace App
             }
         }
 
-        public static short toInt16(int value, short Default = (short)0)
+        public static short toInt16(int value, short Default = 0)
         {
             try
             {
@@ -713,7 +713,7 @@ namespace App
             }
         }
 
-        public static short toInt16(uint value, short Default = (short)0)
+        public static short toInt16(uint value, short Default = 0)
         {
             try
             {
@@ -725,7 +725,7 @@ namespace App
             }
         }
 
-        public static short toInt16(long value, short Default = (short)0)
+        public static short toInt16(long value, short Default = 0)
         {
             try
             {
@@ -737,7 +737,7 @@ namespace App
             }
         }
 
-        public static short toInt16(ulong value, short Default = (short)0)
+        public static short toInt16(ulong value, short Default = 0)
         {
             try
             {
@@ -749,7 +749,7 @@ namespace App
             }
         }
 
-        public static short toInt16(float value, short Default = (short)0)
+        public static short toInt16(float value, short Default = 0)
         {
             try
             {
@@ -761,7 +761,7 @@ namespace App
             }
         }
 
-        public static short toInt16(double value, short Default = (short)0)
+        public static short toInt16(double value, short Default = 0)
         {
             try
             {
@@ -773,7 +773,7 @@ namespace App
             }
         }
 
-        public static short toInt16(decimal value, short Default = (short)0)
+        public static short toInt16(decimal value, short Default = 0)
         {
             try
             {
@@ -785,7 +785,7 @@ namespace App
             }
         }
 
-        public static short toInt16(DateTime value, short Default = (short)0)
+        public static short toInt16(DateTime value, short Default = 0)
         {
             try
             {
@@ -796,19 +796,7 @@ namespace App
                 return Default;
             }
         }
-        public static short toInt16(char value, short Default = (short)0)
-        {
-            try
-            {
-                return Convert.ToInt16(value);
-            }
-            catch
-            {
-                return Default;
-            }
-        }
-
-        public static short toInt16(string value, short Default = (short)0)
+        public static short toInt16(char value, short Default = 0)
         {
             try
             {
@@ -820,7 +808,19 @@ namespace App
             }
         }
 
-        public static short toInt16(object value, short Default = (short)0)
+        public static short toInt16(string value, short Default = 0)
+        {
+            try
+            {
+                return Convert.ToInt16(value);
+            }
+            catch
+            {
+                return Default;
+            }
+        }
+
+        public static short toInt16(object value, short Default = 0)
         {
             try
             {
@@ -831,7 +831,7 @@ namespace App
                 return Default;
             }
         }
-        public static short toInt16(EncryptString value, short Default = (short)0)
+        public static short toInt16(EncryptString value, short Default = 0)
         {
             try
             {
@@ -843,7 +843,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(bool value, ushort Default = (ushort)0)
+        public static ushort toUInt16(bool value, ushort Default = 0)
         {
             try
             {
@@ -855,7 +855,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(sbyte value, ushort Default = (ushort)0)
+        public static ushort toUInt16(sbyte value, ushort Default = 0)
         {
             try
             {
@@ -867,7 +867,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(byte value, ushort Default = (ushort)0)
+        public static ushort toUInt16(byte value, ushort Default = 0)
         {
             try
             {
@@ -879,7 +879,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(short value, ushort Default = (ushort)0)
+        public static ushort toUInt16(short value, ushort Default = 0)
         {
             try
             {
@@ -891,7 +891,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(ushort value, ushort Default = (ushort)0)
+        public static ushort toUInt16(ushort value, ushort Default = 0)
         {
             try
             {
@@ -903,7 +903,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(int value, ushort Default = (ushort)0)
+        public static ushort toUInt16(int value, ushort Default = 0)
         {
             try
             {
@@ -915,7 +915,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(uint value, ushort Default = (ushort)0)
+        public static ushort toUInt16(uint value, ushort Default = 0)
         {
             try
             {
@@ -927,7 +927,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(long value, ushort Default = (ushort)0)
+        public static ushort toUInt16(long value, ushort Default = 0)
         {
             try
             {
@@ -939,7 +939,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(ulong value, ushort Default = (ushort)0)
+        public static ushort toUInt16(ulong value, ushort Default = 0)
         {
             try
             {
@@ -951,7 +951,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(float value, ushort Default = (ushort)0)
+        public static ushort toUInt16(float value, ushort Default = 0)
         {
             try
             {
@@ -963,7 +963,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(double value, ushort Default = (ushort)0)
+        public static ushort toUInt16(double value, ushort Default = 0)
         {
             try
             {
@@ -975,7 +975,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(decimal value, ushort Default = (ushort)0)
+        public static ushort toUInt16(decimal value, ushort Default = 0)
         {
             try
             {
@@ -987,7 +987,7 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(DateTime value, ushort Default = (ushort)0)
+        public static ushort toUInt16(DateTime value, ushort Default = 0)
         {
             try
             {
@@ -998,19 +998,7 @@ namespace App
                 return Default;
             }
         }
-        public static ushort toUInt16(char value, ushort Default = (ushort)0)
-        {
-            try
-            {
-                return Convert.ToUInt16(value);
-            }
-            catch
-            {
-                return Default;
-            }
-        }
-
-        public static ushort toUInt16(string value, ushort Default = (ushort)0)
+        public static ushort toUInt16(char value, ushort Default = 0)
         {
             try
             {
@@ -1022,7 +1010,19 @@ namespace App
             }
         }
 
-        public static ushort toUInt16(object value, ushort Default = (ushort)0)
+        public static ushort toUInt16(string value, ushort Default = 0)
+        {
+            try
+            {
+                return Convert.ToUInt16(value);
+            }
+            catch
+            {
+                return Default;
+            }
+        }
+
+        public static ushort toUInt16(object value, ushort Default = 0)
         {
             try
             {
@@ -1033,7 +1033,7 @@ namespace App
                 return Default;
             }
         }
-        public static ushort toUInt16(EncryptString value, ushort Default = (ushort)0)
+        public static ushort toUInt16(EncryptString value, ushort Default = 0)
         {
             try
             {
@@ -1045,7 +1045,7 @@ namespace App
             }
         }
 
-        public static int toInt32(bool value, int Default = (int)0)
+        public static int toInt32(bool value, int Default = 0)
         {
             try
             {
@@ -1057,7 +1057,7 @@ namespace App
             }
         }
 
-        public static int toInt32(sbyte value, int Default = (int)0)
+        public static int toInt32(sbyte value, int Default = 0)
         {
             try
             {
@@ -1069,7 +1069,7 @@ namespace App
             }
         }
 
-        public static int toInt32(byte value, int Default = (int)0)
+        public static int toInt32(byte value, int Default = 0)
         {
             try
             {
@@ -1081,7 +1081,7 @@ namespace App
             }
         }
 
-        public static int toInt32(short value, int Default = (int)0)
+        public static int toInt32(short value, int Default = 0)
         {
             try
             {
@@ -1093,7 +1093,7 @@ namespace App
             }
         }
 
-        public static int toInt32(ushort value, int Default = (int)0)
+        public static int toInt32(ushort value, int Default = 0)
         {
             try
             {
@@ -1105,7 +1105,7 @@ namespace App
             }
         }
 
-        public static int toInt32(int value, int Default = (int)0)
+        public static int toInt32(int value, int Default = 0)
         {
             try
             {
@@ -1117,7 +1117,7 @@ namespace App
             }
         }
 
-        public static int toInt32(uint value, int Default = (int)0)
+        public static int toInt32(uint value, int Default = 0)
         {
             try
             {
@@ -1129,7 +1129,7 @@ namespace App
             }
         }
 
-        public static int toInt32(long value, int Default = (int)0)
+        public static int toInt32(long value, int Default = 0)
         {
             try
             {
@@ -1143,7 +1143,7 @@ namespace App
             }
         }
 
-        public static int toInt32(ulong value, int Default = (int)0)
+        public static int toInt32(ulong value, int Default = 0)
         {
             try
             {
@@ -1155,7 +1155,7 @@ namespace App
             }
         }
 
-        public static int toInt32(float value, int Default = (int)0)
+        public static int toInt32(float value, int Default = 0)
         {
             try
             {
@@ -1167,7 +1167,7 @@ namespace App
             }
         }
 
-        public static int toInt32(double value, int Default = (int)0)
+        public static int toInt32(double value, int Default = 0)
         {
             try
             {
@@ -1182,7 +1182,7 @@ namespace App
             }
         }
 
-        public static int toInt32(decimal value, int Default = (int)0)
+        public static int toInt32(decimal value, int Default = 0)
         {
             try
             {
@@ -1194,7 +1194,7 @@ namespace App
             }
         }
 
-        public static int toInt32(DateTime value, int Default = (int)0)
+        public static int toInt32(DateTime value, int Default = 0)
         {
             try
             {
@@ -1207,7 +1207,7 @@ namespace App
                 return Default;
             }
         }
-        public static int toInt32(char value, int Default = (int)0)
+        public static int toInt32(char value, int Default = 0)
         {
             try
             {
@@ -1221,7 +1221,7 @@ namespace App
             }
         }
 
-        public static int toInt32(string value, int Default = (int)0)
+        public static int toInt32(string value, int Default = 0)
         {
             try
             {
@@ -1236,7 +1236,7 @@ namespace App
             }
         }
 
-        public static int toInt32(object value, int Default = (int)0)
+        public static int toInt32(object value, int Default = 0)
         {
             try
             {
@@ -1250,7 +1250,7 @@ namespace App
                 return Default;
             }
         }
-        public static int toInt32(EncryptString value, int Default = (int)0)
+        public static int toInt32(EncryptString value, int Default = 0)
         {
             try
             {
@@ -1274,7 +1274,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(bool value, uint Default = (uint)0)
+        public static uint toUInt32(bool value, uint Default = 0)
         {
             try
             {
@@ -1286,7 +1286,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(sbyte value, uint Default = (uint)0)
+        public static uint toUInt32(sbyte value, uint Default = 0)
         {
             try
             {
@@ -1298,7 +1298,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(byte value, uint Default = (uint)0)
+        public static uint toUInt32(byte value, uint Default = 0)
         {
             try
             {
@@ -1310,7 +1310,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(short value, uint Default = (uint)0)
+        public static uint toUInt32(short value, uint Default = 0)
         {
             try
             {
@@ -1322,7 +1322,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(ushort value, uint Default = (uint)0)
+        public static uint toUInt32(ushort value, uint Default = 0)
         {
             try
             {
@@ -1334,7 +1334,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(int value, uint Default = (uint)0)
+        public static uint toUInt32(int value, uint Default = 0)
         {
             try
             {
@@ -1348,7 +1348,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(uint value, uint Default = (uint)0)
+        public static uint toUInt32(uint value, uint Default = 0)
         {
             try
             {
@@ -1360,7 +1360,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(long value, uint Default = (uint)0)
+        public static uint toUInt32(long value, uint Default = 0)
         {
             try
             {
@@ -1372,7 +1372,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(ulong value, uint Default = (uint)0)
+        public static uint toUInt32(ulong value, uint Default = 0)
         {
             try
             {
@@ -1384,7 +1384,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(float value, uint Default = (uint)0)
+        public static uint toUInt32(float value, uint Default = 0)
         {
             try
             {
@@ -1396,7 +1396,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(double value, uint Default = (uint)0)
+        public static uint toUInt32(double value, uint Default = 0)
         {
             try
             {
@@ -1410,7 +1410,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(decimal value, uint Default = (uint)0)
+        public static uint toUInt32(decimal value, uint Default = 0)
         {
             try
             {
@@ -1422,7 +1422,7 @@ namespace App
             }
         }
 
-        public static uint toUInt32(DateTime value, uint Default = (uint)0)
+        public static uint toUInt32(DateTime value, uint Default = 0)
         {
             try
             {
@@ -1433,19 +1433,7 @@ namespace App
                 return Default;
             }
         }
-        public static uint toUInt32(char value, uint Default = (uint)0)
-        {
-            try
-            {
-                return Convert.ToUInt32(value);
-            }
-            catch
-            {
-                return Default;
-            }
-        }
-
-        public static uint toUInt32(string value, uint Default = (uint)0)
+        public static uint toUInt32(char value, uint Default = 0)
         {
             try
             {
@@ -1457,7 +1445,19 @@ namespace App
             }
         }
 
-        public static uint toUInt32(object value, uint Default = (uint)0)
+        public static uint toUInt32(string value, uint Default = 0)
+        {
+            try
+            {
+                return Convert.ToUInt32(value);
+            }
+            catch
+            {
+                return Default;
+            }
+        }
+
+        public static uint toUInt32(object value, uint Default = 0)
         {
             try
             {
@@ -1468,7 +1468,7 @@ namespace App
                 return Default;
             }
         }
-        public static uint toUInt32(EncryptString value, uint Default = (uint)0)
+        public static uint toUInt32(EncryptString value, uint Default = 0)
         {
             try
             {
@@ -1480,7 +1480,7 @@ namespace App
             }
         }
 
-        public static long toInt64(bool value, long Default = (long)0)
+        public static long toInt64(bool value, long Default = 0)
         {
             try
             {
@@ -1492,7 +1492,7 @@ namespace App
             }
         }
 
-        public static long toInt64(sbyte value, long Default = (long)0)
+        public static long toInt64(sbyte value, long Default = 0)
         {
             try
             {
@@ -1504,7 +1504,7 @@ namespace App
             }
         }
 
-        public static long toInt64(byte value, long Default = (long)0)
+        public static long toInt64(byte value, long Default = 0)
         {
             try
             {
@@ -1516,7 +1516,7 @@ namespace App
             }
         }
 
-        public static long toInt64(short value, long Default = (long)0)
+        public static long toInt64(short value, long Default = 0)
         {
             try
             {
@@ -1528,7 +1528,7 @@ namespace App
             }
         }
 
-        public static long toInt64(ushort value, long Default = (long)0)
+        public static long toInt64(ushort value, long Default = 0)
         {
             try
             {
@@ -1540,7 +1540,7 @@ namespace App
             }
         }
 
-        public static long toInt64(int value, long Default = (long)0)
+        public static long toInt64(int value, long Default = 0)
         {
             try
             {
@@ -1552,7 +1552,7 @@ namespace App
             }
         }
 
-        public static long toInt64(uint value, long Default = (long)0)
+        public static long toInt64(uint value, long Default = 0)
         {
             try
             {
@@ -1564,7 +1564,7 @@ namespace App
             }
         }
 
-        public static long toInt64(long value, long Default = (long)0)
+        public static long toInt64(long value, long Default = 0)
         {
             try
             {
@@ -1576,7 +1576,7 @@ namespace App
             }
         }
 
-        public static long toInt64(ulong value, long Default = (long)0)
+        public static long toInt64(ulong value, long Default = 0)
         {
             try
             {
@@ -1589,7 +1589,7 @@ namespace App
             }
         }
 
-        public static long toInt64(float value, long Default = (long)0)
+        public static long toInt64(float value, long Default = 0)
         {
             try
             {
@@ -1601,7 +1601,7 @@ namespace App
             }
         }
 
-        public static long toInt64(double value, long Default = (long)0)
+        public static long toInt64(double value, long Default = 0)
         {
             try
             {
@@ -1613,7 +1613,7 @@ namespace App
             }
         }
 
-        public static long toInt64(decimal value, long Default = (long)0)
+        public static long toInt64(decimal value, long Default = 0)
         {
             try
             {
@@ -1625,7 +1625,7 @@ namespace App
             }
         }
 
-        public static long toInt64(DateTime value, long Default = (long)0)
+        public static long toInt64(DateTime value, long Default = 0)
         {
             try
             {
@@ -1636,19 +1636,7 @@ namespace App
                 return Default;
             }
         }
-        public static long toInt64(char value, long Default = (long)0)
-        {
-            try
-            {
-                return Convert.ToInt64(value);
-            }
-            catch
-            {
-                return Default;
-            }
-        }
-
-        public static long toInt64(string value, long Default = (long)0)
+        public static long toInt64(char value, long Default = 0)
         {
             try
             {
@@ -1660,7 +1648,19 @@ namespace App
             }
         }
 
-        public static long toInt64(object value, long Default = (long)0)
+        public static long toInt64(string value, long Default = 0)
+        {
+            try
+            {
+                return Convert.ToInt64(value);
+            }
+            catch
+            {
+                return Default;
+            }
+        }
+
+        public static long toInt64(object value, long Default = 0)
         {
             try
             {
@@ -1671,7 +1671,7 @@ namespace App
                 return Default;
             }
         }
-        public static long toInt64(EncryptString value, long Default = (long)0)
+        public static long toInt64(EncryptString value, long Default = 0)
         {
             try
             {
@@ -1694,7 +1694,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(bool value, ulong Default = (ulong)0)
+        public static ulong toUInt64(bool value, ulong Default = 0)
         {
             try
             {
@@ -1706,7 +1706,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(sbyte value, ulong Default = (ulong)0)
+        public static ulong toUInt64(sbyte value, ulong Default = 0)
         {
             try
             {
@@ -1718,7 +1718,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(byte value, ulong Default = (ulong)0)
+        public static ulong toUInt64(byte value, ulong Default = 0)
         {
             try
             {
@@ -1730,7 +1730,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(short value, ulong Default = (ulong)0)
+        public static ulong toUInt64(short value, ulong Default = 0)
         {
             try
             {
@@ -1742,7 +1742,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(ushort value, ulong Default = (ulong)0)
+        public static ulong toUInt64(ushort value, ulong Default = 0)
         {
             try
             {
@@ -1754,7 +1754,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(int value, ulong Default = (ulong)0)
+        public static ulong toUInt64(int value, ulong Default = 0)
         {
             try
             {
@@ -1766,7 +1766,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(uint value, ulong Default = (ulong)0)
+        public static ulong toUInt64(uint value, ulong Default = 0)
         {
             try
             {
@@ -1778,7 +1778,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(long value, ulong Default = (ulong)0)
+        public static ulong toUInt64(long value, ulong Default = 0)
         {
             try
             {
@@ -1791,7 +1791,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(ulong value, ulong Default = (ulong)0)
+        public static ulong toUInt64(ulong value, ulong Default = 0)
         {
             try
             {
@@ -1803,7 +1803,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(float value, ulong Default = (ulong)0)
+        public static ulong toUInt64(float value, ulong Default = 0)
         {
             try
             {
@@ -1815,7 +1815,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(double value, ulong Default = (ulong)0)
+        public static ulong toUInt64(double value, ulong Default = 0)
         {
             try
             {
@@ -1827,7 +1827,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(decimal value, ulong Default = (ulong)0)
+        public static ulong toUInt64(decimal value, ulong Default = 0)
         {
             try
             {
@@ -1839,7 +1839,7 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(DateTime value, ulong Default = (ulong)0)
+        public static ulong toUInt64(DateTime value, ulong Default = 0)
         {
             try
             {
@@ -1850,19 +1850,7 @@ namespace App
                 return Default;
             }
         }
-        public static ulong toUInt64(char value, ulong Default = (ulong)0)
-        {
-            try
-            {
-                return Convert.ToUInt64(value);
-            }
-            catch
-            {
-                return Default;
-            }
-        }
-
-        public static ulong toUInt64(string value, ulong Default = (ulong)0)
+        public static ulong toUInt64(char value, ulong Default = 0)
         {
             try
             {
@@ -1874,7 +1862,19 @@ namespace App
             }
         }
 
-        public static ulong toUInt64(object value, ulong Default = (ulong)0)
+        public static ulong toUInt64(string value, ulong Default = 0)
+        {
+            try
+            {
+                return Convert.ToUInt64(value);
+            }
+            catch
+            {
+                return Default;
+            }
+        }
+
+        public static ulong toUInt64(object value, ulong Default = 0)
         {
             try
             {
@@ -1885,7 +1885,7 @@ namespace App
                 return Default;
             }
         }
-        public static ulong toUInt64(EncryptString value, ulong Default = (ulong)0)
+        public static ulong toUInt64(EncryptString value, ulong Default = 0)
         {
             try
             {
@@ -1897,7 +1897,7 @@ namespace App
             }
         }
 
-        public static float toSingle(bool value, float Default = (float)0)
+        public static float toSingle(bool value, float Default = 0)
         {
             try
             {
@@ -1909,7 +1909,7 @@ namespace App
             }
         }
 
-        public static float toSingle(sbyte value, float Default = (float)0)
+        public static float toSingle(sbyte value, float Default = 0)
         {
             try
             {
@@ -1921,7 +1921,7 @@ namespace App
             }
         }
 
-        public static float toSingle(byte value, float Default = (float)0)
+        public static float toSingle(byte value, float Default = 0)
         {
             try
             {
@@ -1933,7 +1933,7 @@ namespace App
             }
         }
 
-        public static float toSingle(short value, float Default = (float)0)
+        public static float toSingle(short value, float Default = 0)
         {
             try
             {
@@ -1945,7 +1945,7 @@ namespace App
             }
         }
 
-        public static float toSingle(ushort value, float Default = (float)0)
+        public static float toSingle(ushort value, float Default = 0)
         {
             try
             {
@@ -1957,7 +1957,7 @@ namespace App
             }
         }
 
-        public static float toSingle(int value, float Default = (float)0)
+        public static float toSingle(int value, float Default = 0)
         {
             try
             {
@@ -1969,7 +1969,7 @@ namespace App
             }
         }
 
-        public static float toSingle(uint value, float Default = (float)0)
+        public static float toSingle(uint value, float Default = 0)
         {
             try
             {
@@ -1981,7 +1981,7 @@ namespace App
             }
         }
 
-        public static float toSingle(long value, float Default = (float)0)
+        public static float toSingle(long value, float Default = 0)
         {
             try
             {
@@ -1993,7 +1993,7 @@ namespace App
             }
         }
 
-        public static float toSingle(ulong value, float Default = (float)0)
+        public static float toSingle(ulong value, float Default = 0)
         {
             try
             {
@@ -2005,7 +2005,7 @@ namespace App
             }
         }
 
-        public static float toSingle(float value, float Default = (float)0)
+        public static float toSingle(float value, float Default = 0)
         {
             try
             {
@@ -2017,7 +2017,7 @@ namespace App
             }
         }
 
-        public static float toSingle(double value, float Default = (float)0)
+        public static float toSingle(double value, float Default = 0)
         {
             try
             {
@@ -2031,7 +2031,7 @@ namespace App
             }
         }
 
-        public static float toSingle(decimal value, float Default = (float)0)
+        public static float toSingle(decimal value, float Default = 0)
         {
             try
             {
@@ -2043,7 +2043,7 @@ namespace App
             }
         }
 
-        public static float toSingle(DateTime value, float Default = (float)0)
+        public static float toSingle(DateTime value, float Default = 0)
         {
             try
             {
@@ -2054,7 +2054,7 @@ namespace App
                 return Default;
             }
         }
-        public static float toSingle(char value, float Default = (float)0)
+        public static float toSingle(char value, float Default = 0)
         {
             try
             {
@@ -2069,7 +2069,7 @@ namespace App
             }
         }
 
-        public static float toSingle(string value, float Default = (float)0)
+        public static float toSingle(string value, float Default = 0)
         {
             try
             {
@@ -2081,7 +2081,7 @@ namespace App
             }
         }
 
-        public static float toSingle(object value, float Default = (float)0)
+        public static float toSingle(object value, float Default = 0)
         {
             try
             {
@@ -2092,7 +2092,7 @@ namespace App
                 return Default;
             }
         }
-        public static float toSingle(EncryptString value, float Default = (float)0)
+        public static float toSingle(EncryptString value, float Default = 0)
         {
             try
             {
@@ -2115,7 +2115,7 @@ namespace App
             }
         }
 
-        public static double toDouble(bool value, double Default = (double)0)
+        public static double toDouble(bool value, double Default = 0)
         {
             try
             {
@@ -2127,7 +2127,7 @@ namespace App
             }
         }
 
-        public static double toDouble(sbyte value, double Default = (double)0)
+        public static double toDouble(sbyte value, double Default = 0)
         {
             try
             {
@@ -2139,7 +2139,7 @@ namespace App
             }
         }
 
-        public static double toDouble(byte value, double Default = (double)0)
+        public static double toDouble(byte value, double Default = 0)
         {
             try
             {
@@ -2151,7 +2151,7 @@ namespace App
             }
         }
 
-        public static double toDouble(short value, double Default = (double)0)
+        public static double toDouble(short value, double Default = 0)
         {
             try
             {
@@ -2163,7 +2163,7 @@ namespace App
             }
         }
 
-        public static double toDouble(ushort value, double Default = (double)0)
+        public static double toDouble(ushort value, double Default = 0)
         {
             try
             {
@@ -2175,7 +2175,7 @@ namespace App
             }
         }
 
-        public static double toDouble(int value, double Default = (double)0)
+        public static double toDouble(int value, double Default = 0)
         {
             try
             {
@@ -2187,7 +2187,7 @@ namespace App
             }
         }
 
-        public static double toDouble(uint value, double Default = (double)0)
+        public static double toDouble(uint value, double Default = 0)
         {
             try
             {
@@ -2199,7 +2199,7 @@ namespace App
             }
         }
 
-        public static double toDouble(long value, double Default = (double)0)
+        public static double toDouble(long value, double Default = 0)
         {
             try
             {
@@ -2211,7 +2211,7 @@ namespace App
             }
         }
 
-        public static double toDouble(ulong value, double Default = (double)0)
+        public static double toDouble(ulong value, double Default = 0)
         {
             try
             {
@@ -2223,7 +2223,7 @@ namespace App
             }
         }
 
-        public static double toDouble(float value, double Default = (double)0)
+        public static double toDouble(float value, double Default = 0)
         {
             try
             {
@@ -2235,7 +2235,7 @@ namespace App
             }
         }
 
-        public static double toDouble(double value, double Default = (double)0)
+        public static double toDouble(double value, double Default = 0)
         {
             try
             {
@@ -2247,7 +2247,7 @@ namespace App
             }
         }
 
-        public static double toDouble(decimal value, double Default = (double)0)
+        public static double toDouble(decimal value, double Default = 0)
         {
             try
             {
@@ -2259,7 +2259,7 @@ namespace App
             }
         }
 
-        public static double toDouble(DateTime value, double Default = (double)0)
+        public static double toDouble(DateTime value, double Default = 0)
         {
             try
             {
@@ -2270,7 +2270,7 @@ namespace App
                 return Default;
             }
         }
-        public static double toDouble(char value, double Default = (double)0)
+        public static double toDouble(char value, double Default = 0)
         {
             try
             {
@@ -2282,7 +2282,7 @@ namespace App
             }
         }
 
-        public static double toDouble(string value, double Default = (double)0)
+        public static double toDouble(string value, double Default = 0)
         {
             try
             {
@@ -2297,7 +2297,7 @@ namespace App
             }
         }
 
-        public static double toDouble(object value, double Default = (double)0)
+        public static double toDouble(object value, double Default = 0)
         {
             try
             {
@@ -2308,7 +2308,7 @@ namespace App
                 return Default;
             }
         }
-        public static double toDouble(EncryptString value, double Default = (double)0)
+        public static double toDouble(EncryptString value, double Default = 0)
         {
             try
             {
@@ -2320,7 +2320,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(bool value, decimal Default = (decimal)0)
+        public static decimal toDecimal(bool value, decimal Default = 0)
         {
             try
             {
@@ -2332,7 +2332,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(sbyte value, decimal Default = (decimal)0)
+        public static decimal toDecimal(sbyte value, decimal Default = 0)
         {
             try
             {
@@ -2344,7 +2344,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(byte value, decimal Default = (decimal)0)
+        public static decimal toDecimal(byte value, decimal Default = 0)
         {
             try
             {
@@ -2356,7 +2356,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(short value, decimal Default = (decimal)0)
+        public static decimal toDecimal(short value, decimal Default = 0)
         {
             try
             {
@@ -2368,7 +2368,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(ushort value, decimal Default = (decimal)0)
+        public static decimal toDecimal(ushort value, decimal Default = 0)
         {
             try
             {
@@ -2380,7 +2380,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(int value, decimal Default = (decimal)0)
+        public static decimal toDecimal(int value, decimal Default = 0)
         {
             try
             {
@@ -2392,7 +2392,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(uint value, decimal Default = (decimal)0)
+        public static decimal toDecimal(uint value, decimal Default = 0)
         {
             try
             {
@@ -2404,7 +2404,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(long value, decimal Default = (decimal)0)
+        public static decimal toDecimal(long value, decimal Default = 0)
         {
             try
             {
@@ -2416,7 +2416,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(ulong value, decimal Default = (decimal)0)
+        public static decimal toDecimal(ulong value, decimal Default = 0)
         {
             try
             {
@@ -2428,7 +2428,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(float value, decimal Default = (decimal)0)
+        public static decimal toDecimal(float value, decimal Default = 0)
         {
             try
             {
@@ -2443,7 +2443,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(double value, decimal Default = (decimal)0)
+        public static decimal toDecimal(double value, decimal Default = 0)
         {
             try
             {
@@ -2457,7 +2457,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(decimal value, decimal Default = (decimal)0)
+        public static decimal toDecimal(decimal value, decimal Default = 0)
         {
             try
             {
@@ -2469,7 +2469,7 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(DateTime value, decimal Default = (decimal)0)
+        public static decimal toDecimal(DateTime value, decimal Default = 0)
         {
             try
             {
@@ -2480,19 +2480,7 @@ namespace App
                 return Default;
             }
         }
-        public static decimal toDecimal(char value, decimal Default = (decimal)0)
-        {
-            try
-            {
-                return Convert.ToDecimal(value);
-            }
-            catch
-            {
-                return Default;
-            }
-        }
-
-        public static decimal toDecimal(string value, decimal Default = (decimal)0)
+        public static decimal toDecimal(char value, decimal Default = 0)
         {
             try
             {
@@ -2504,7 +2492,19 @@ namespace App
             }
         }
 
-        public static decimal toDecimal(object value, decimal Default = (decimal)0)
+        public static decimal toDecimal(string value, decimal Default = 0)
+        {
+            try
+            {
+                return Convert.ToDecimal(value);
+            }
+            catch
+            {
+                return Default;
+            }
+        }
+
+        public static decimal toDecimal(object value, decimal Default = 0)
         {
             try
             {
@@ -2515,7 +2515,7 @@ namespace App
                 return Default;
             }
         }
-        public static decimal toDecimal(EncryptString value, decimal Default = (decimal)0)
+        public static decimal toDecimal(EncryptString value, decimal Default = 0)
         {
             try
             {

@@ -203,7 +203,7 @@ namespace App
 		/// <summary>
 		/// true gives 1 and false gives 0. The same mapping holds for every numeric target.
 		/// </summary>
-		public static sbyte toSByte(this bool value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this bool value, sbyte Default = 0)
 		{
 			try
 			{
@@ -214,7 +214,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this sbyte value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this sbyte value, sbyte Default = 0)
 		{
 			try
 			{
@@ -228,7 +228,7 @@ namespace App
 		/// <summary>
 		/// A value above 127 yields Default instead of wrapping, so 200 does not become -56.
 		/// </summary>
-		public static sbyte toSByte(this byte value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this byte value, sbyte Default = 0)
 		{
 			try
 			{
@@ -239,7 +239,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this short value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this short value, sbyte Default = 0)
 		{
 			try
 			{
@@ -250,7 +250,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this ushort value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this ushort value, sbyte Default = 0)
 		{
 			try
 			{
@@ -261,7 +261,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this int value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this int value, sbyte Default = 0)
 		{
 			try
 			{
@@ -272,7 +272,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this uint value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this uint value, sbyte Default = 0)
 		{
 			try
 			{
@@ -283,7 +283,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this long value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this long value, sbyte Default = 0)
 		{
 			try
 			{
@@ -294,7 +294,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this ulong value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this ulong value, sbyte Default = 0)
 		{
 			try
 			{
@@ -305,7 +305,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this float value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this float value, sbyte Default = 0)
 		{
 			try
 			{
@@ -316,7 +316,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this double value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this double value, sbyte Default = 0)
 		{
 			try
 			{
@@ -327,7 +327,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this decimal value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this decimal value, sbyte Default = 0)
 		{
 			try
 			{
@@ -338,7 +338,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this System.DateTime value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this System.DateTime value, sbyte Default = 0)
 		{
 			try
 			{
@@ -349,7 +349,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this char value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this char value, sbyte Default = 0)
 		{
 			try
 			{
@@ -360,7 +360,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this string value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this string value, sbyte Default = 0)
 		{
 			try
 			{
@@ -371,7 +371,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static sbyte toSByte(this object value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this object value, sbyte Default = 0)
 		{
 			try
 			{
@@ -387,7 +387,7 @@ namespace App
 		/// the same rules as the string overload, and an exception thrown by the cast also yields
 		/// Default.
 		/// </summary>
-		public static sbyte toSByte(this EncryptString value, sbyte Default = (sbyte)0)
+		public static sbyte toSByte(this EncryptString value, sbyte Default = 0)
 		{
 			try
 			{
@@ -400,7 +400,7 @@ namespace App
 		}
 #endregion
 #region convertto Byte
-		public static byte toByte(this bool value, byte Default = (byte)0)
+		public static byte toByte(this bool value, byte Default = 0)
 		{
 			try
 			{
@@ -414,7 +414,7 @@ namespace App
 		/// <summary>
 		/// A negative value yields Default instead of wrapping, so -1 does not become 255.
 		/// </summary>
-		public static byte toByte(this sbyte value, byte Default = (byte)0)
+		public static byte toByte(this sbyte value, byte Default = 0)
 		{
 			try
 			{
@@ -425,7 +425,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this byte value, byte Default = (byte)0)
+		public static byte toByte(this byte value, byte Default = 0)
 		{
 			try
 			{
@@ -436,7 +436,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this short value, byte Default = (byte)0)
+		public static byte toByte(this short value, byte Default = 0)
 		{
 			try
 			{
@@ -447,7 +447,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this ushort value, byte Default = (byte)0)
+		public static byte toByte(this ushort value, byte Default = 0)
 		{
 			try
 			{
@@ -458,7 +458,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this int value, byte Default = (byte)0)
+		public static byte toByte(this int value, byte Default = 0)
 		{
 			try
 			{
@@ -469,7 +469,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this uint value, byte Default = (byte)0)
+		public static byte toByte(this uint value, byte Default = 0)
 		{
 			try
 			{
@@ -480,7 +480,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this long value, byte Default = (byte)0)
+		public static byte toByte(this long value, byte Default = 0)
 		{
 			try
 			{
@@ -491,7 +491,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this ulong value, byte Default = (byte)0)
+		public static byte toByte(this ulong value, byte Default = 0)
 		{
 			try
 			{
@@ -506,7 +506,7 @@ namespace App
 		/// Rounds to the nearest integer with ties to even. Negative results, NaN and values above
 		/// 255 yield Default.
 		/// </summary>
-		public static byte toByte(this float value, byte Default = (byte)0)
+		public static byte toByte(this float value, byte Default = 0)
 		{
 			try
 			{
@@ -517,7 +517,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this double value, byte Default = (byte)0)
+		public static byte toByte(this double value, byte Default = 0)
 		{
 			try
 			{
@@ -528,7 +528,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this decimal value, byte Default = (byte)0)
+		public static byte toByte(this decimal value, byte Default = 0)
 		{
 			try
 			{
@@ -539,7 +539,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this System.DateTime value, byte Default = (byte)0)
+		public static byte toByte(this System.DateTime value, byte Default = 0)
 		{
 			try
 			{
@@ -550,7 +550,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this char value, byte Default = (byte)0)
+		public static byte toByte(this char value, byte Default = 0)
 		{
 			try
 			{
@@ -561,7 +561,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this string value, byte Default = (byte)0)
+		public static byte toByte(this string value, byte Default = 0)
 		{
 			try
 			{
@@ -572,7 +572,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this object value, byte Default = (byte)0)
+		public static byte toByte(this object value, byte Default = 0)
 		{
 			try
 			{
@@ -583,7 +583,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static byte toByte(this EncryptString value, byte Default = (byte)0)
+		public static byte toByte(this EncryptString value, byte Default = 0)
 		{
 			try
 			{
@@ -596,7 +596,7 @@ namespace App
 		}
 #endregion
 #region convertto Int16
-		public static short toInt16(this bool value, short Default = (short)0)
+		public static short toInt16(this bool value, short Default = 0)
 		{
 			try
 			{
@@ -607,7 +607,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this sbyte value, short Default = (short)0)
+		public static short toInt16(this sbyte value, short Default = 0)
 		{
 			try
 			{
@@ -618,7 +618,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this byte value, short Default = (short)0)
+		public static short toInt16(this byte value, short Default = 0)
 		{
 			try
 			{
@@ -629,7 +629,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this short value, short Default = (short)0)
+		public static short toInt16(this short value, short Default = 0)
 		{
 			try
 			{
@@ -643,7 +643,7 @@ namespace App
 		/// <summary>
 		/// A value above 32767 yields Default.
 		/// </summary>
-		public static short toInt16(this ushort value, short Default = (short)0)
+		public static short toInt16(this ushort value, short Default = 0)
 		{
 			try
 			{
@@ -654,7 +654,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this int value, short Default = (short)0)
+		public static short toInt16(this int value, short Default = 0)
 		{
 			try
 			{
@@ -665,7 +665,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this uint value, short Default = (short)0)
+		public static short toInt16(this uint value, short Default = 0)
 		{
 			try
 			{
@@ -676,7 +676,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this long value, short Default = (short)0)
+		public static short toInt16(this long value, short Default = 0)
 		{
 			try
 			{
@@ -687,7 +687,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this ulong value, short Default = (short)0)
+		public static short toInt16(this ulong value, short Default = 0)
 		{
 			try
 			{
@@ -698,7 +698,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this float value, short Default = (short)0)
+		public static short toInt16(this float value, short Default = 0)
 		{
 			try
 			{
@@ -709,7 +709,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this double value, short Default = (short)0)
+		public static short toInt16(this double value, short Default = 0)
 		{
 			try
 			{
@@ -720,7 +720,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this decimal value, short Default = (short)0)
+		public static short toInt16(this decimal value, short Default = 0)
 		{
 			try
 			{
@@ -731,7 +731,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this System.DateTime value, short Default = (short)0)
+		public static short toInt16(this System.DateTime value, short Default = 0)
 		{
 			try
 			{
@@ -742,7 +742,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this char value, short Default = (short)0)
+		public static short toInt16(this char value, short Default = 0)
 		{
 			try
 			{
@@ -753,7 +753,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this string value, short Default = (short)0)
+		public static short toInt16(this string value, short Default = 0)
 		{
 			try
 			{
@@ -764,7 +764,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this object value, short Default = (short)0)
+		public static short toInt16(this object value, short Default = 0)
 		{
 			try
 			{
@@ -775,7 +775,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static short toInt16(this EncryptString value, short Default = (short)0)
+		public static short toInt16(this EncryptString value, short Default = 0)
 		{
 			try
 			{
@@ -788,7 +788,7 @@ namespace App
 		}
 #endregion
 #region convertto UInt16
-		public static ushort toUInt16(this bool value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this bool value, ushort Default = 0)
 		{
 			try
 			{
@@ -799,7 +799,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this sbyte value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this sbyte value, ushort Default = 0)
 		{
 			try
 			{
@@ -810,7 +810,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this byte value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this byte value, ushort Default = 0)
 		{
 			try
 			{
@@ -821,7 +821,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this short value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this short value, ushort Default = 0)
 		{
 			try
 			{
@@ -832,7 +832,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this ushort value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this ushort value, ushort Default = 0)
 		{
 			try
 			{
@@ -843,7 +843,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this int value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this int value, ushort Default = 0)
 		{
 			try
 			{
@@ -854,7 +854,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this uint value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this uint value, ushort Default = 0)
 		{
 			try
 			{
@@ -865,7 +865,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this long value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this long value, ushort Default = 0)
 		{
 			try
 			{
@@ -876,7 +876,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this ulong value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this ulong value, ushort Default = 0)
 		{
 			try
 			{
@@ -887,7 +887,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this float value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this float value, ushort Default = 0)
 		{
 			try
 			{
@@ -898,7 +898,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this double value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this double value, ushort Default = 0)
 		{
 			try
 			{
@@ -909,7 +909,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this decimal value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this decimal value, ushort Default = 0)
 		{
 			try
 			{
@@ -920,7 +920,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this System.DateTime value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this System.DateTime value, ushort Default = 0)
 		{
 			try
 			{
@@ -931,7 +931,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this char value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this char value, ushort Default = 0)
 		{
 			try
 			{
@@ -942,7 +942,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this string value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this string value, ushort Default = 0)
 		{
 			try
 			{
@@ -953,7 +953,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this object value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this object value, ushort Default = 0)
 		{
 			try
 			{
@@ -964,7 +964,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static ushort toUInt16(this EncryptString value, ushort Default = (ushort)0)
+		public static ushort toUInt16(this EncryptString value, ushort Default = 0)
 		{
 			try
 			{
@@ -977,7 +977,7 @@ namespace App
 		}
 #endregion
 #region convertto Int32
-		public static int toInt32(this bool value, int Default = (int)0)
+		public static int toInt32(this bool value, int Default = 0)
 		{
 			try
 			{
@@ -988,7 +988,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this sbyte value, int Default = (int)0)
+		public static int toInt32(this sbyte value, int Default = 0)
 		{
 			try
 			{
@@ -999,7 +999,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this byte value, int Default = (int)0)
+		public static int toInt32(this byte value, int Default = 0)
 		{
 			try
 			{
@@ -1010,7 +1010,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this short value, int Default = (int)0)
+		public static int toInt32(this short value, int Default = 0)
 		{
 			try
 			{
@@ -1021,7 +1021,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this ushort value, int Default = (int)0)
+		public static int toInt32(this ushort value, int Default = 0)
 		{
 			try
 			{
@@ -1032,7 +1032,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this int value, int Default = (int)0)
+		public static int toInt32(this int value, int Default = 0)
 		{
 			try
 			{
@@ -1043,7 +1043,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this uint value, int Default = (int)0)
+		public static int toInt32(this uint value, int Default = 0)
 		{
 			try
 			{
@@ -1058,7 +1058,7 @@ namespace App
 		/// A value outside the Int32 range yields Default. For example, 3000000000 gives Default,
 		/// not a wrapped negative number.
 		/// </summary>
-		public static int toInt32(this long value, int Default = (int)0)
+		public static int toInt32(this long value, int Default = 0)
 		{
 			try
 			{
@@ -1072,7 +1072,7 @@ namespace App
 		/// <summary>
 		/// A value above Int32.MaxValue yields Default.
 		/// </summary>
-		public static int toInt32(this ulong value, int Default = (int)0)
+		public static int toInt32(this ulong value, int Default = 0)
 		{
 			try
 			{
@@ -1083,7 +1083,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this float value, int Default = (int)0)
+		public static int toInt32(this float value, int Default = 0)
 		{
 			try
 			{
@@ -1099,7 +1099,7 @@ namespace App
 		/// 2.5 gives 2, 3.5 gives 4 and -2.5 gives -2. NaN, infinities and values outside the Int32
 		/// range yield Default.
 		/// </summary>
-		public static int toInt32(this double value, int Default = (int)0)
+		public static int toInt32(this double value, int Default = 0)
 		{
 			try
 			{
@@ -1110,7 +1110,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this decimal value, int Default = (int)0)
+		public static int toInt32(this decimal value, int Default = 0)
 		{
 			try
 			{
@@ -1121,7 +1121,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this System.DateTime value, int Default = (int)0)
+		public static int toInt32(this System.DateTime value, int Default = 0)
 		{
 			try
 			{
@@ -1132,7 +1132,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static int toInt32(this char value, int Default = (int)0)
+		public static int toInt32(this char value, int Default = 0)
 		{
 			try
 			{
@@ -1148,7 +1148,7 @@ namespace App
 		/// Only malformed or out-of-range text falls back: "2147483648" is one past Int32.MaxValue
 		/// and yields Default.
 		/// </summary>
-		public static int toInt32(this string value, int Default = (int)0)
+		public static int toInt32(this string value, int Default = 0)
 		{
 			try
 			{
@@ -1165,7 +1165,7 @@ namespace App
 		/// comes back, while toInt32 on the double itself gives 2. A null value throws on ToString
 		/// and also yields Default.
 		/// </summary>
-		public static int toInt32(this object value, int Default = (int)0)
+		public static int toInt32(this object value, int Default = 0)
 		{
 			try
 			{
@@ -1180,7 +1180,7 @@ namespace App
 		/// Text from the wrapper is parsed with the current culture, so null text gives 0 and
 		/// malformed text gives Default.
 		/// </summary>
-		public static int toInt32(this EncryptString value, int Default = (int)0)
+		public static int toInt32(this EncryptString value, int Default = 0)
 		{
 			try
 			{
@@ -1195,11 +1195,11 @@ namespace App
 		/// Reads the wrapper's value member directly instead of parsing text. If reading it throws,
 		/// Default is returned.
 		/// </summary>
-		public static int toInt32(this EncryptInt value, int Default = (int)0)
+		public static int toInt32(this EncryptInt value, int Default = 0)
 		{
 			try
 			{
-				return ((EncryptInt) value).value;
+				return value.value;
 			}
 			catch
 			{
@@ -1208,7 +1208,7 @@ namespace App
 		}
 #endregion
 #region convertto UInt32
-		public static uint toUInt32(this bool value, uint Default = (uint)0)
+		public static uint toUInt32(this bool value, uint Default = 0)
 		{
 			try
 			{
@@ -1219,7 +1219,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this sbyte value, uint Default = (uint)0)
+		public static uint toUInt32(this sbyte value, uint Default = 0)
 		{
 			try
 			{
@@ -1230,7 +1230,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this byte value, uint Default = (uint)0)
+		public static uint toUInt32(this byte value, uint Default = 0)
 		{
 			try
 			{
@@ -1241,7 +1241,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this short value, uint Default = (uint)0)
+		public static uint toUInt32(this short value, uint Default = 0)
 		{
 			try
 			{
@@ -1252,7 +1252,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this ushort value, uint Default = (uint)0)
+		public static uint toUInt32(this ushort value, uint Default = 0)
 		{
 			try
 			{
@@ -1266,7 +1266,7 @@ namespace App
 		/// <summary>
 		/// A negative value yields Default instead of wrapping to a large unsigned number.
 		/// </summary>
-		public static uint toUInt32(this int value, uint Default = (uint)0)
+		public static uint toUInt32(this int value, uint Default = 0)
 		{
 			try
 			{
@@ -1277,7 +1277,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this uint value, uint Default = (uint)0)
+		public static uint toUInt32(this uint value, uint Default = 0)
 		{
 			try
 			{
@@ -1288,7 +1288,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this long value, uint Default = (uint)0)
+		public static uint toUInt32(this long value, uint Default = 0)
 		{
 			try
 			{
@@ -1299,7 +1299,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this ulong value, uint Default = (uint)0)
+		public static uint toUInt32(this ulong value, uint Default = 0)
 		{
 			try
 			{
@@ -1314,7 +1314,7 @@ namespace App
 		/// Negative values that round below zero, NaN and values above UInt32.MaxValue yield
 		/// Default. Rounding is to the nearest integer with ties to even.
 		/// </summary>
-		public static uint toUInt32(this float value, uint Default = (uint)0)
+		public static uint toUInt32(this float value, uint Default = 0)
 		{
 			try
 			{
@@ -1325,7 +1325,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this double value, uint Default = (uint)0)
+		public static uint toUInt32(this double value, uint Default = 0)
 		{
 			try
 			{
@@ -1336,7 +1336,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this decimal value, uint Default = (uint)0)
+		public static uint toUInt32(this decimal value, uint Default = 0)
 		{
 			try
 			{
@@ -1347,7 +1347,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this System.DateTime value, uint Default = (uint)0)
+		public static uint toUInt32(this System.DateTime value, uint Default = 0)
 		{
 			try
 			{
@@ -1358,7 +1358,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this char value, uint Default = (uint)0)
+		public static uint toUInt32(this char value, uint Default = 0)
 		{
 			try
 			{
@@ -1369,7 +1369,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this string value, uint Default = (uint)0)
+		public static uint toUInt32(this string value, uint Default = 0)
 		{
 			try
 			{
@@ -1380,7 +1380,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this object value, uint Default = (uint)0)
+		public static uint toUInt32(this object value, uint Default = 0)
 		{
 			try
 			{
@@ -1391,7 +1391,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static uint toUInt32(this EncryptString value, uint Default = (uint)0)
+		public static uint toUInt32(this EncryptString value, uint Default = 0)
 		{
 			try
 			{
@@ -1404,7 +1404,7 @@ namespace App
 		}
 #endregion
 #region convertto Int64
-		public static long toInt64(this bool value, long Default = (long)0)
+		public static long toInt64(this bool value, long Default = 0)
 		{
 			try
 			{
@@ -1415,7 +1415,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this sbyte value, long Default = (long)0)
+		public static long toInt64(this sbyte value, long Default = 0)
 		{
 			try
 			{
@@ -1426,7 +1426,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this byte value, long Default = (long)0)
+		public static long toInt64(this byte value, long Default = 0)
 		{
 			try
 			{
@@ -1437,7 +1437,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this short value, long Default = (long)0)
+		public static long toInt64(this short value, long Default = 0)
 		{
 			try
 			{
@@ -1448,7 +1448,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this ushort value, long Default = (long)0)
+		public static long toInt64(this ushort value, long Default = 0)
 		{
 			try
 			{
@@ -1459,7 +1459,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this int value, long Default = (long)0)
+		public static long toInt64(this int value, long Default = 0)
 		{
 			try
 			{
@@ -1470,7 +1470,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this uint value, long Default = (long)0)
+		public static long toInt64(this uint value, long Default = 0)
 		{
 			try
 			{
@@ -1481,7 +1481,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this long value, long Default = (long)0)
+		public static long toInt64(this long value, long Default = 0)
 		{
 			try
 			{
@@ -1495,7 +1495,7 @@ namespace App
 		/// <summary>
 		/// A value above Int64.MaxValue yields Default.
 		/// </summary>
-		public static long toInt64(this ulong value, long Default = (long)0)
+		public static long toInt64(this ulong value, long Default = 0)
 		{
 			try
 			{
@@ -1506,7 +1506,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this float value, long Default = (long)0)
+		public static long toInt64(this float value, long Default = 0)
 		{
 			try
 			{
@@ -1517,7 +1517,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this double value, long Default = (long)0)
+		public static long toInt64(this double value, long Default = 0)
 		{
 			try
 			{
@@ -1528,7 +1528,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this decimal value, long Default = (long)0)
+		public static long toInt64(this decimal value, long Default = 0)
 		{
 			try
 			{
@@ -1539,7 +1539,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this System.DateTime value, long Default = (long)0)
+		public static long toInt64(this System.DateTime value, long Default = 0)
 		{
 			try
 			{
@@ -1550,7 +1550,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this char value, long Default = (long)0)
+		public static long toInt64(this char value, long Default = 0)
 		{
 			try
 			{
@@ -1561,7 +1561,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this string value, long Default = (long)0)
+		public static long toInt64(this string value, long Default = 0)
 		{
 			try
 			{
@@ -1572,7 +1572,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this object value, long Default = (long)0)
+		public static long toInt64(this object value, long Default = 0)
 		{
 			try
 			{
@@ -1583,7 +1583,7 @@ namespace App
 				return Default;
 			}
 		}
-		public static long toInt64(this EncryptString value, long Default = (long)0)
+		public static long toInt64(this EncryptString value, long Default = 0)
 		{
 			try
 			{
@@ -1597,11 +1597,11 @@ namespace App
 		/// <summary>
 		/// Reads the wrapper's value member directly. If reading it throws, Default is returned.
 		/// </summary>
-		public static long toInt64(this EncryptLong value, long Default = (long)0)
+		public static long toInt64(this EncryptLong value, long Default = 0)
 		{
 			try
 			{
-				return ((EncryptLong) value).value;
+				return value.value;
 			}
 			catch
 			{
@@ -2005,7 +2005,7 @@ namespace App
 		{
 			try
 			{
-				return ((EncryptFloat) value).value;
+				return value.value;
 			}
 			catch
 			{
@@ -3012,7 +3012,7 @@ namespace App
 		{
 			try
 			{
-				return ((EncryptInt) value).ToString();
+				return value.ToString();
 			}
 			catch
 			{
@@ -3023,7 +3023,7 @@ namespace App
 		{
 			try
 			{
-				return ((EncryptLong) value).ToString();
+				return value.ToString();
 			}
 			catch
 			{
@@ -3034,7 +3034,7 @@ namespace App
 		{
 			try
 			{
-				return ((EncryptFloat) value).ToString();
+				return value.ToString();
 			}
 			catch
 			{
