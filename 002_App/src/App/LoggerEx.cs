@@ -116,7 +116,7 @@ namespace App
 			}
 		}
 
-		private static void WriteToFile( string pathName, LogType logyType, object context )
+		private static void WriteToFile( string pathName, LogType logType, object context )
 		{
 			lock( Lock )
 			{
@@ -128,7 +128,7 @@ namespace App
 
 				// The level and message are wrapped together so the file line shows both public
 				// members through membersToString.
-				var msg = new u<LogType, object>( logyType, context ).membersToString( false, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public );
+				var msg = new LogEntry<LogType, object>( logType, context ).membersToString( false, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public );
 
 				if( !File.Exists( pathName ) )
 				{
