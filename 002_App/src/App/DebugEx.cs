@@ -83,7 +83,7 @@ namespace App {
         /// past delegate or reflection wrappers. fileName and lineNumber are only filled when debug
         /// symbols are present.
         /// </summary>
-        public static object GetTrance (int depth, object message) {
+        public static object GetTrace (int depth, object message) {
             string typeName = "Unknown";
             string methodName = "Unknown";
             string fileName = "Unknown";
@@ -99,7 +99,7 @@ namespace App {
                     methodName = methodBase.Name;
 
                     if (methodName.StartsWith("Invoke"))
-                        return GetTrance(depth + 2, message);
+                        return GetTrace(depth + 2, message);
 
                     typeName = methodBase.DeclaringType.Name;
                     fileName = stackFrame.GetFileName();

@@ -52,10 +52,10 @@ namespace App
 		public static void Warning( object message, object context = null, int stackCount = 3 ) => Instance.warning( ToString( message, stackCount ), context );
 		public static void Error( object message, object context = null, int depth = 3 ) => Instance.error( ToString( message, depth ), context );
 		/// <summary>
-		/// Trace takes one from depth because GetTrance is reached one frame sooner than in the Info,
+		/// Trace takes one from depth because GetTrace is reached one frame sooner than in the Info,
 		/// Warning and Error paths.
 		/// </summary>
-		public static void Trace( object message = null, object context = null, int depth = 3 ) => Instance.trace( DebugEx.GetTrance( depth - 1, message ), context );
+		public static void Trace( object message = null, object context = null, int depth = 3 ) => Instance.trace( DebugEx.GetTrace( depth - 1, message ), context );
 
 		public static void InfoToSystemEvent( object message, object context = null ) => WriteToSystemEvent( LogType.Info, message );
 		public static void WarningToSystemEvent( object message, object context = null ) => WriteToSystemEvent( LogType.Warning, message );
