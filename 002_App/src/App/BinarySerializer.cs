@@ -204,7 +204,7 @@ namespace App
 
 		public byte readByte()
 		{
-			var retVal = (byte)readBuffer[readPos]; readPos += 1;
+			var retVal = readBuffer[readPos]; readPos += 1;
 			return retVal;
 		}
 		public byte? readByteN() => readBool() ? (byte?)readByte() : null;
