@@ -15,7 +15,7 @@ namespace Launcher
     {
         FrameworkElement _parent;
 
-        public WebBrowser WebBrowser { get { return _webBrowsor; } }
+        public WebBrowser WebBrowser { get { return _webBrowser; } }
 
         public OverlayWebBrowser(FrameworkElement parent)
         {

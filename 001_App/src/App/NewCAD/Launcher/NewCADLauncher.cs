@@ -145,9 +145,9 @@ namespace App.NewCAD.Launcher
             Result result = await RequestFileAsync(new Uri(assetServerAddress + "/Launcher/hash"), "런처 해시파일 다운로드 실패", hashFileName);
             if (result.success == true)
             {
-                string loacalHash = Hash.MakeMD5("./" + LauncherHelper.LAUNCHER_FILE + ".exe");
+                string localHash = Hash.MakeMD5("./" + LauncherHelper.LAUNCHER_FILE + ".exe");
                 string remoteHash = FileEx.ReadText(hashFileName, false, false);
-                result.value = (loacalHash != remoteHash).ToString();
+                result.value = (localHash != remoteHash).ToString();
             }
 
             DirectoryEx.DeleteDirectory("./Temp", false);
@@ -177,8 +177,8 @@ namespace App.NewCAD.Launcher
                 ClientHashData hashDataObject = FileEx.ReadObject<ClientHashData>(hashFileName, true, false);
                 foreach (var item in hashDataObject.items)
                 {
-                    string loacalHash = Hash.MakeMD5("./" + item.Key);
-                    if (loacalHash.Equals(item.Value.hash) == false)
+                    string localHash = Hash.MakeMD5("./" + item.Key);
+                    if (localHash.Equals(item.Value.hash) == false)
                     {
                         result.files.Add(new DownloadFileInfo(item.Key, item.Value.size, item.Value.comp));
                     }
